@@ -1,0 +1,251 @@
+using System;
+using System.Collections.Generic;
+using Authoring.DiscCreator;
+
+namespace Authoring.BDWriter
+{
+    /// <summary>
+    /// Plain value pair of device name and product string as reported by the drive list.
+    /// </summary>
+    internal struct Drive
+    {
+        public string name;
+        public string product;   
+
+        public override string ToString()
+        {
+            // Two spaces separate the fields, so "E:" and "BD-RE" give "E:  BD-RE".
+            string ret = string.Format("{0}  {1}", name, product);
+            return ret;
+        }
+    }
+
+    /// <summary>
+    /// Blu-ray entry point: lists drives from getBD and creates BDMV creators.
+    /// </summary>
+    [Library]
+    public sealed class BDMVLibraryProxy : ILibrary
+    {
+        public void initialize(string lang_code)
+        {
+            Engine.initialize(lang_code);
+        }
+
+        public void uninitialize()
+        {
+            Engine.uninitialize();
+        }
+
+        /// <summary>
+        /// Each call builds a fresh list, so callers get a snapshot of the drives at that moment.
+        /// </summary>
+        public IEnumerable<IDrive> Drives
+        {
+            get
+            {
+                List<IDrive> pObjects = null;
+                pObjects = new List<IDrive>();
+                System.Collections.Generic.IEnumerable<Authoring.DiscCreator.IDrive> ret;
+                System.Collections.Generic.List<Drive>.Enumerator enumerator = Authoring.BDWriter.Drives.getBD().GetEnumerator();
+                while (enumerator.MoveNext())
+                {
+                    Drive drive = enumerator.Current;
+                    pObjects.Add(new DriveProxy(drive, Target.ENT_TARGET_BD));
+                }
+                ret = pObjects;
+                return ret;
+            }
+        }
+
+        public ICreator createCreator()
+        {
+            ICreator ret = new CreatorProxy(Writer.Type.BDMV);
+            return ret;
+        }
+    }
+
+    /// <summary>
+    /// AVCHD entry point: it uses the DVD drive list, since AVCHD is written to DVD media here.
+    /// </summary>
+    [Library]
+    public sealed class AVCHDLibraryProxy : ILibrary
+    {
+        public void initialize(string lang_code)
+        {
+            Engine.initialize(lang_code);
+        }
+
+        public void uninitialize()
+        {
+            Engine.uninitialize();
+        }
+
+        public IEnumerable<IDrive> Drives
+        {
+            get
+            {
+                List<IDrive> pObjects = null;
+                pObjects = new List<IDrive>();
+                System.Collections.Generic.IEnumerable<Authoring.DiscCreator.IDrive> ret;
+                System.Collections.Generic.List<Drive>.Enumerator enumerator = Authoring.BDWriter.Drives.getDVD().GetEnumerator();
+                while (enumerator.MoveNext())
+                {
+                    Drive drive = enumerator.Current;
+                    pObjects.Add(new DriveProxy(drive, Target.ENT_TARGET_DVD));
+                }
+                ret = pObjects;
+                return ret;
+            }
+        }
+
+        public ICreator createCreator()
+        {
+            ICreator ret = new CreatorProxy(Writer.Type.AVCHD);
+            return ret;
+        }
+    }
+
+    public sealed class DriveProxy : IDrive
+    {
+        private readonly Drive drive;
+        private readonly Target target;
+
+        /// <summary>
+        /// Drive is a struct, so the proxy keeps its own copy of the name and product.
+        /// </summary>
+        internal DriveProxy(Drive drive, Target target)
+        {
+            this.drive = drive;
+            this.target = target;
+        }
+        
+        /// <summary>
+        /// Every get opens a new lock on the drive; dispose each one before asking again.
+        /// </summary>
+        public IDriveLock Lock
+        {
+            get
+            {
+                DeviceError error = null;
+
+                MediaWriteProtected error3 = null;
+                MediaIncompatible error2 = null;
+                MediaNotPresent error4 = null;
+                TrayOpen error5 = null;
+
+                IDriveLock ret;
+
+                // Subclasses must be caught before DeviceError, or they would all fall into the
+                // DEFAULT code.
+                try             
+                {
+                    ret = new DriveLockProxy(drive, target);
+                }
+
+                catch (MediaWriteProtected e)
+                {
+                    error3 = e;
+                    throw new DriveLockException(DriveLockException.Code.WRITE_PROTECTED, error3);
+                }
+
+                catch (MediaIncompatible e)
+                {
+                    error2 = e;
+                    throw new DriveLockException(DriveLockException.Code.MEDIA_INCOMPATIBLE, error2);
+                }
+
+                catch (MediaNotPresent e)
+                {
+                    error4 = e;
+                    throw new DriveLockException(DriveLockException.Code.MEDIA_NOT_PRESENT, error4);
+                }
+
+                catch (TrayOpen e)
+                {
+                    // An open tray is reported as a general media error, not as missing media.
+                    error5 = e;
+                    throw new DriveLockException(DriveLockException.Code.MEDIA_ERROR, error5);
+                }
+
+                catch (DeviceError e)
+                {
+                    // Any other device fault becomes DEFAULT; other exception types pass through
+                    // unchanged.
+                    error = e;
+                    throw new DriveLockException(DriveLockException.Code.DEFAULT, error);
+                }
+
+                return ret;
+            }
+        }
+
+        /// <summary>
+        /// Null when the capacity is unknown, for example with no disc in the drive.
+        /// </summary>
+        public ulong? MediaCapacity
+        {
+            get
+            {
+                System.Nullable<ulong> ret;
+                Drive current = this.drive;
+                ret = current.MediaCapacity;
+                return ret;
+            }
+        }
+
+        public sealed override string ToString()
+        {
+            string ret;
+            Drive current = this.drive;
+            ret = current.ToString();
+            return ret;
+        }
+    }
+
+    public sealed class MenuDataProxy : IMenuData
+    {
+        private Writer.TopMenuData mTop;
+        private List<Writer.ChapterMenuData> mChapters;
+
+        internal Writer.TopMenuData Top
+        {
+            get { return this.mTop; }
+            set { this.mTop = value; }
+        }
+
+        internal List<Writer.ChapterMenuData> Chapters
+        {
+            get { return this.mChapters; }
+            set { this.mChapters = value; }
+        }
+    }
+
+    /// <summary>
+    /// Shared reference count for the native engine across both library proxies.
+    /// </summary>
+    public static class Engine
+    {
+        public static void uninitialize()
+        {
+            // Interlocked keeps concurrent releases safe; only the call that brings the count to
+            // zero shuts the engine down.
+            if (0 == System.Threading.Interlocked.Decrement(ref Module1.mw))
+            {
+                Module1.AS_HDMV_Quit();
+            }
+        }
+    }
+
+    public sealed class ProxyException : LibraryError
+    {
+        /// <summary>
+        /// Copies the cancel and capacity flags to the public error; the hardware and stream flags
+        /// are not carried over.
+        /// </summary>
+        internal ProxyException(AuthorScriptException source) : base(source.Message, source)
+        {
+            this.IsCancelled = source.IsCancelled;
+            this.IsCapacityError = source.IsCapacityError;
+        }
+    }
+}
