@@ -6,6 +6,8 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 36)]
 internal unsafe struct AS_HDMV_Movie
 {
+    internal struct Impl { }
+
     public static void AssignFrom(AS_HDMV_Movie* target, AS_HDMV_Movie* source)
     {
         Module1.AssignMovie(target, source);

@@ -3,189 +3,152 @@ using System.Drawing;
 
 internal partial class Module1
 {
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.ae* ConstructString(StdLib.ae* p0, StdLib.ae* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="DestroyString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void DestroyString(StdLib.ae* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetStringChars", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* GetStringChars(StdLib.ae* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("libc", EntryPoint="malloc", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* @new(uint p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("libc", EntryPoint="free", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void delete(void* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructException", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.exception* ConstructException(StdLib.exception* p0, StdLib.exception* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="DestroyException", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void DestroyException(StdLib.exception* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AssignNativeCopySource", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.NativeCopySource* AssignNativeCopySource(StdLib.NativeCopySource* p0, StdLib.NativeCopySource* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetExceptionWhat", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* GetExceptionWhat(StdLib.exception* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_SelectDevice", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AS_HDMV_SelectDevice(uint p0, AS_Device* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_QueryDevice", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AS_HDMV_QueryDevice(uint p0, AS_Device* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetStringLength", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint GetStringLength(StdLib.ae* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.ae* ConstructString(StdLib.ae* p0, uint p1, sbyte p2);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AssignString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.ae* AssignString(StdLib.ae* p0, StdLib.ae* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_GetDeviceCount", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AS_HDMV_GetDeviceCount(uint* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.ae* ConstructString(StdLib.ae* p0, sbyte* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_Quit", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern int AS_HDMV_Quit();
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_SetMessageLanguage", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern int AS_HDMV_SetMessageLanguage(AS_Message.Language p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_Init", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AS_HDMV_Init(AS_String* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="FindInString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint FindInString(StdLib.ae* p0, sbyte* p1, uint p2);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_GetErrorNote", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AS_HDMV_GetErrorNote(AS_String* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_GetErrorMessage", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AS_HDMV_GetErrorMessage(AS_String* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructWideString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.cs* ConstructWideString(StdLib.cs* p0, char* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="DestroyWideString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void DestroyWideString(StdLib.cs* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetWideStringLength", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint GetWideStringLength(StdLib.cs* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AssignWideString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.cs* AssignWideString(StdLib.cs* p0, char* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetWideStringChars", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe char* GetWideStringChars(StdLib.cs* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructWideString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.cs* ConstructWideString(StdLib.cs* p0, StdLib.cs* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="WideStringLess", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	public static extern unsafe bool WideStringLess(StdLib.cs* p0, StdLib.cs* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_CreateProject", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AS_HDMV_CreateProject(AS_String* p0, AS_HDMV_Project.ID* p1, AS_HDMV_Project* p2);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_CreateProjectAVCHD", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AS_HDMV_CreateProjectAVCHD(AS_String* p0, AS_HDMV_Project* p1);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("libc", EntryPoint="abort", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern void _invalid_parameter_noinfo();
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructException", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.exception* ConstructException(StdLib.exception* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("libc", EntryPoint="memset", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* memset(void* p0, int p1, uint p2);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("libc", EntryPoint="strlen", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint strlen(sbyte* p0);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("libc", EntryPoint="memcpy", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
 
-	[System.Runtime.InteropServices.DllImport("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructException", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	public static extern unsafe StdLib.exception* ConstructException(StdLib.exception* p0, sbyte** p1);
 
@@ -260,7 +223,7 @@ internal partial class Module1
 
 	internal static unsafe void CopyDeviceFrom(Authoring.BDWriter.Device* self, Authoring.BDWriter.Device* another)
 	{
-		st((AS_Device*)self, (AS_Device*)another);
+		AssignDevice((AS_Device*)self, (AS_Device*)another);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -1126,14 +1089,14 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe AS_HDMV_Title* AssignTitle(AS_HDMV_Title* self, AS_HDMV_Title* other)
 	{
-		vg((AS_Object1*)self, (AS_Object1*)other);
+		AssignObject1((AS_Object1*)self, (AS_Object1*)other);
 		return self;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe AS_HDMV_Movie* AssignMovie(AS_HDMV_Movie* self, AS_HDMV_Movie* other)
 	{
-		zu((AS_HDMV_Object*)self, (AS_HDMV_Object*)other);
+		AssignHdmvObject((AS_HDMV_Object*)self, (AS_HDMV_Object*)other);
 		return self;
 	}
 

@@ -16,7 +16,7 @@ namespace StdLib
     {
         public static void AssignFrom(NativeCopySource* target, NativeCopySource* source)
         {
-            Module1.akn(target, source);
+            Module1.AssignNativeCopySource(target, source);
         }
     }
 

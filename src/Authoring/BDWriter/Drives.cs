@@ -12,6 +12,29 @@ namespace Authoring.BDWriter
         public string name;
         public string product;   
 
+        /// <summary>
+        /// Bytes of the disc in the drive; null with no disc.
+        /// </summary>
+        internal unsafe ulong? MediaCapacity
+        {
+            get
+            {
+                AS_Device device;
+                AS_Device.Media media;
+                Module1.InitDevice(&device);
+                try
+                {
+                    Module1.ThrowIfAuthorError(Module1.AS_HDMV_QueryDevice(Drives.indexOf(name), &device));
+                    Module1.ThrowIfAuthorError(Module1.AS_HDMV_GetDeviceMedia(&device, &media));
+                }
+                finally
+                {
+                    Module1.ReleaseDevice(&device);
+                }
+                return 0 != media.present ? media.capacity : (ulong?)null;
+            }
+        }
+
         public override string ToString()
         {
             // Two spaces separate the fields, so "E:" and "BD-RE" give "E:  BD-RE".
@@ -221,10 +244,87 @@ namespace Authoring.BDWriter
     }
 
     /// <summary>
+    /// The engine's drives, read anew on each call.
+    /// </summary>
+    internal static class Drives
+    {
+        internal static List<Drive> getBD()
+        {
+            return query(AS_Device.Writes.BD);
+        }
+
+        internal static List<Drive> getDVD()
+        {
+            return query(AS_Device.Writes.DVD);
+        }
+
+        /// <summary>
+        /// The engine's index of the named drive, uint.MaxValue when it has none of that name.
+        /// </summary>
+        internal static uint indexOf(string name)
+        {
+            return (uint)query(0).FindIndex(drive => drive.name == name);
+        }
+
+        /// <summary>
+        /// The drives that write any of `writes`; with 0, every drive, in the engine's order.
+        /// </summary>
+        static unsafe List<Drive> query(AS_Device.Writes writes)
+        {
+            var drives = new List<Drive>();
+            uint count;
+            Module1.ThrowIfAuthorError(Module1.AS_HDMV_GetDeviceCount(&count));
+            for (uint index = 0; index < count; index++)
+            {
+                AS_Device device;
+                AS_String name, product;
+                uint flags;
+                Module1.InitDevice(&device);
+                try
+                {
+                    Module1.ThrowIfAuthorError(Module1.AS_HDMV_QueryDevice(index, &device));
+                    Module1.ThrowIfAuthorError(Module1.AS_HDMV_GetDeviceInfo(&device, &name, &product, &flags));
+                    if (0 == writes || 0 != (flags & (uint)writes))
+                        drives.Add(new Drive { name = Module1.GetAsStringText(&name), product = Module1.GetAsStringText(&product) });
+                }
+                finally
+                {
+                    Module1.ReleaseDevice(&device);
+                }
+            }
+            return drives;
+        }
+    }
+
+    /// <summary>
     /// Shared reference count for the native engine across both library proxies.
     /// </summary>
     public static class Engine
     {
+        /// <summary>
+        /// Only the first user starts the engine, with the message language of `lang_code`, in a
+        /// work folder under the temporary folder.
+        /// </summary>
+        public static unsafe void initialize(string lang_code)
+        {
+            if (1 == System.Threading.Interlocked.Increment(ref Module1.mw))
+            {
+                Module1.ThrowIfAuthorError(Module1.AS_HDMV_SetMessageLanguage(toLanguage(lang_code)));
+                string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AS_HDMV");
+                Module1.ThrowIfAuthorError(Module1.CallWithAsStrings(new[] { folder }, path => Module1.AS_HDMV_Init((AS_String*)path)));
+            }
+        }
+
+        /// <summary>
+        /// "de" and its regions ("de-AT") give German; any other code gives English.
+        /// </summary>
+        static AS_Message.Language toLanguage(string lang_code)
+        {
+            if (null != lang_code && lang_code.StartsWith("de", StringComparison.OrdinalIgnoreCase))
+                return AS_Message.Language.German;
+            return AS_Message.Language.English;
+        }
+
         public static void uninitialize()
         {
             // Interlocked keeps concurrent releases safe; only the call that brings the count to

@@ -12,6 +12,10 @@ namespace Authoring.BDWriter {
     public sealed class DriveLockProxy : IDriveLock {
         readonly DriveLock @lock;
 
+        internal DriveLockProxy (Drive drive, Target target) {
+            @lock = new DriveLock(drive, target);
+        }
+
         void disposeManaged () {
         }
 

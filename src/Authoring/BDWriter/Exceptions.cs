@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualC;
 
 namespace Authoring.BDWriter
 {
@@ -23,14 +22,27 @@ namespace Authoring.BDWriter
     }
 
     /// <summary>
-    /// Carries only flags, no message constructor, so it is built with the default message and
-    /// flagged afterwards.
+    /// An engine error: the engine's message, flagged by the kind of error.
     /// </summary>
     public class AuthorScriptException : BDWriterException
     {
         private bool mIsHardwareError = false;
         private bool mIsCapacityError = false;
         private bool mIsStreamError = false;
+
+        /// <summary>
+        /// The message is the engine's for its last error; the code sets the flag it stands for.
+        /// </summary>
+        internal unsafe AuthorScriptException(int error, AS_Object* obj) : base(Module1.GetAuthorErrorText())
+        {
+            switch ((AS_Error)error)
+            {
+                case AS_Error.Cancelled: this.IsCancelled = true; break;
+                case AS_Error.CapacityError: this.mIsCapacityError = true; break;
+                case AS_Error.HardwareError: this.mIsHardwareError = true; break;
+                case AS_Error.StreamError: this.mIsStreamError = true; break;
+            }
+        }
 
         internal bool IsHardwareError
         {

@@ -1,11 +1,37 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 
 namespace Authoring.BDWriter {
     sealed class DriveLock : IDisposable {
         unsafe Device *device;
         readonly Target target;
+
+        /// <summary>
+        /// Selects the drive for writing and checks its disc; a failure releases the device.
+        /// </summary>
+        internal unsafe DriveLock (Drive drive, Target target) {
+            this.target = target;
+            device = Module1.InitBdWriterDevice((Device*)Module1.@new((uint)sizeof(Device)));
+            try {
+                try {
+                    AS_Device.Media media;
+                    Module1.ThrowIfAuthorError(Module1.AS_HDMV_SelectDevice(Drives.indexOf(drive.name), getDevice()));
+                    Module1.ThrowIfAuthorError(Module1.AS_HDMV_GetDeviceMedia(getDevice(), &media));
+                    if (0 == media.present) throw new MediaNotPresent();
+                    if (0 != media.trayOpen) throw new TrayOpen();
+                    if (0 != media.writeProtected) throw new MediaWriteProtected();
+                    if (!Module1.IsBdTargetCompatible(media.type, target)) throw new MediaIncompatible();
+                } catch (AuthorScriptException e) {
+                    throw new DeviceError(e.Message);
+                }
+            } catch {
+                releaseDevice();
+                throw;
+            }
+        }
         /// <summary>
         /// Copies the pointer, deletes it if set, then clears the field, so a second call does
         /// nothing.
@@ -100,6 +126,212 @@ namespace Authoring.BDWriter {
             set { volumeLabel = value; }
         }
 
+        internal bool IsNtsc { get; set; }
+
+        internal Func<bool> IsCancelled { get; set; }
+
+        /// <summary>
+        /// Each movie is a 68-byte element: the movie at +0, its title at +36.
+        /// </summary>
+        readonly List<IntPtr> movies = new List<IntPtr>();
+
+        /// <summary>
+        /// The top menu first, then the chapter menus in order (d.Menu).
+        /// </summary>
+        readonly List<IntPtr> menus = new List<IntPtr>();
+        List<ChapterMenuData> chapterMenus = new List<ChapterMenuData>();
+
+        /// <summary>
+        /// Creates the resource and the engine project, in a fresh folder for the project's files.
+        /// </summary>
+        internal unsafe Writer (Type type) {
+            resource = (WriterResource*)Module1.@new((uint)sizeof(WriterResource));
+            Module1.InitHdmvProject(project);
+            Module1.InitProgressCalculator(&resource->calculator);
+            Module1.InitManagedHandle(&resource->message);
+            Module1.InitProgressHandle(&resource->progress);
+            Module1.InitCancelHandle(&resource->cancel);
+            var folder = Path.Combine(Path.GetTempPath(), "BDWriter", Guid.NewGuid().ToString("N"));
+            AS_HDMV_Project* created = project;
+            try {
+                if (Type.BDMV == type) {
+                    AS_HDMV_Project.ID id;
+                    AS_HDMV_Project.ID* cleared = Module1.ClearProjectId(&id);
+                    Module1.ThrowIfAuthorError(Module1.CallWithAsStrings(new[] { folder }, path => Module1.AS_HDMV_CreateProject((AS_String*)path, cleared, created)));
+                } else {
+                    Module1.ThrowIfAuthorError(Module1.CallWithAsStrings(new[] { folder }, path => Module1.AS_HDMV_CreateProjectAVCHD((AS_String*)path, created)));
+                }
+            } catch {
+                freeResource();
+                throw;
+            }
+        }
+
+        unsafe AS_HDMV_Project* project {
+            get { return Module1.AsHdmvProject(&resource->project); }
+        }
+
+        unsafe AS_HDMV_Title* movieTitle (int index) {
+            return (AS_HDMV_Title*)((byte*)movies[index] + 36);
+        }
+
+        unsafe AS_HDMV_Title* menuTitle (int index) {
+            return Module1.GetMenuTitle((d.Menu*)menus[index]);
+        }
+
+        unsafe AS_HDMV_Page* menuPage (int index) {
+            return &((d.Menu*)menus[index])->page;
+        }
+
+        /// <summary>
+        /// Makes the movie of the files, played in order, and its title; true when the engine
+        /// took the streams as they are.
+        /// </summary>
+        unsafe bool createMovie (AS_HDMV_Movie* movie, AS_HDMV_Title* title, IEnumerable<string> files) {
+            var list = files.ToList();
+            AS_HDMV_Project* owner = project;
+            int asIs = 0;
+            int* taken = &asIs;
+            Module1.ThrowIfAuthorError(Module1.CallWithAsStrings(list, strings => Module1.AS_HDMV_CreateMovie(owner, (AS_String*)strings, (uint)list.Count, movie, taken)));
+            Module1.ThrowIfAuthorError(Module1.AS_HDMV_CreateTitle(owner, movie, title));
+            return 0 != asIs;
+        }
+
+        internal bool add (string movie_file) {
+            return add(new[] { movie_file });
+        }
+
+        /// <summary>
+        /// One movie (one title) of the streams; a movie that fails is not kept.
+        /// </summary>
+        internal unsafe bool add (IEnumerable<string> streams) {
+            var movie = (StdLib.el*)Module1.@new(68u);
+            Module1.InitMovie((AS_HDMV_Movie*)movie);
+            Module1.InitTitle((AS_HDMV_Title*)((byte*)movie + 36));
+            bool taken;
+            try {
+                taken = createMovie((AS_HDMV_Movie*)movie, (AS_HDMV_Title*)((byte*)movie + 36), streams);
+            } catch {
+                Module1.DestroyVectorElementAndFree(movie, 1u);
+                throw;
+            }
+            movies.Add((IntPtr)movie);
+            return taken;
+        }
+
+        /// <summary>
+        /// The top menu (Play, then Chapters), then one menu per chapter: its chapter buttons, Top,
+        /// Prev, Next and First when the template has one, in that order on the page.
+        /// </summary>
+        internal void buildMenu (TopMenuData top, List<ChapterMenuData> chapters) {
+            chapterMenus = chapters;
+            addMenu(top.BackgroundMovie, new[] { top.PlayButton, top.ChapterButton });
+            foreach (var chapter in chapters) {
+                var buttons = chapter.ChapterButtons.Select(chapterButton => chapterButton.button).ToList();
+                buttons.Add(chapter.TopButton);
+                buttons.Add(chapter.PrevButton);
+                buttons.Add(chapter.NextButton);
+                if (chapter.FirstButton.HasValue)
+                    buttons.Add(chapter.FirstButton.Value);
+                addMenu(chapter.BackgroundMovie, buttons);
+            }
+        }
+
+        unsafe void addMenu (string background, IEnumerable<Button> buttons) {
+            var menu = (d.Menu*)Module1.@new((uint)sizeof(d.Menu));
+            Module1.InitMovie(&menu->movie);
+            Module1.InitTitle(Module1.GetMenuTitle(menu));
+            Module1.InitPage(&menu->page);
+            menus.Add((IntPtr)menu);
+            createMovie(&menu->movie, Module1.GetMenuTitle(menu), new[] { background });
+            AS_HDMV_Page* page = &menu->page;
+            Module1.ThrowIfAuthorError(Module1.AS_HDMV_CreatePage(Module1.GetMenuTitle(menu), page));
+            foreach (var button in buttons) {
+                AS_Point position;
+                AS_Point* at = Module1.InitPoint(&position, button.Position.X, button.Position.Y);
+                Module1.ThrowIfAuthorError(Module1.CallWithAsStrings(new[] { button.Overlay }, overlay => Module1.AS_HDMV_AddButton(page, at, (AS_String*)overlay)));
+            }
+            Module1.ThrowIfPageFailed(menu);
+        }
+
+        /// <summary>
+        /// A jump to the target title (a stop when it is null) as the command of `owner`: the
+        /// project's first play, a title's end, or button `index` of a page.
+        /// </summary>
+        unsafe void link (void* owner, uint index, AS_HDMV_Title* target) {
+            AS_HDMV_Command.Operand operand;
+            AS_HDMV_Command command;
+            if (null == target)
+                Module1.ClearOperand(&operand);
+            else
+                Module1.ThrowIfAuthorError(*(int*)Module1.SetOperandTitle(&operand, target));
+            Module1.InitCommand(&command);
+            try {
+                Module1.ThrowIfAuthorError(Module1.AS_HDMV_CreateCommand(&operand, &command));
+                Module1.ThrowIfAuthorObjectError(Module1.AS_HDMV_SetCommand((AS_Object*)owner, index, &command), (AS_Object*)owner);
+            } finally {
+                Module1.ReleaseCommand(&command);
+            }
+        }
+
+        /// <summary>
+        /// Play goes to the first movie, Chapters to the first chapter menu, a chapter button to
+        /// its movie, Top to the top menu, Prev and Next to the chapter menu before and after (the
+        /// ends stay on their own menu), First to the first chapter menu; a menu loops. The first
+        /// play and each movie's end follow SkipMenuOnFirstPlay and RepeatMode.
+        /// </summary>
+        internal unsafe void setupLinks () {
+            bool hasMenu = 0 != menus.Count;
+            AS_HDMV_Title* top = hasMenu ? menuTitle(0) : null;
+            if (hasMenu) {
+                link(menuPage(0), 0, movieTitle(0));
+                link(menuPage(0), 1, menuTitle(Math.Min(1, chapterMenus.Count)));
+                for (int m = 1; m <= chapterMenus.Count; m++) {
+                    var chapter = chapterMenus[m - 1];
+                    uint b = 0;
+                    foreach (var chapterButton in chapter.ChapterButtons)
+                        link(menuPage(m), b++, movieTitle(chapterButton.movieIndex));
+                    link(menuPage(m), b++, top);
+                    link(menuPage(m), b++, menuTitle(Math.Max(m - 1, 1)));
+                    link(menuPage(m), b++, menuTitle(Math.Min(m + 1, chapterMenus.Count)));
+                    if (chapter.FirstButton.HasValue)
+                        link(menuPage(m), b++, menuTitle(1));
+                }
+                for (int m = 0; m < menus.Count; m++)
+                    link(menuTitle(m), 0, menuTitle(m));
+                Module1.ThrowIfAuthorError(Module1.AS_HDMV_SetTopMenu(project, top));
+            }
+            link(project, 0, skipMenuOnFirstPlay || !hasMenu ? movieTitle(0) : top);
+            for (int i = 0; i < movies.Count; i++) {
+                AS_HDMV_Title* next;
+                if (RepeatMode.RepeatEach == repeatMode)
+                    next = movieTitle(i);
+                else if (RepeatMode.RepeatAll == repeatMode)
+                    next = movieTitle((i + 1) % movies.Count);
+                else
+                    next = i + 1 < movies.Count ? movieTitle(i + 1) : top;
+                link(movieTitle(i), 0, next);
+            }
+        }
+
+        /// <summary>
+        /// Writes the project to the locked drive. The engine's callbacks reach the handlers through
+        /// the resource; a finished write ends with progress 1.0.
+        /// </summary>
+        internal unsafe void write (DriveLock drive_lock) {
+            Module1.SetManagedAction(&resource->message, onMessage);
+            Module1.SetProgressAction(&resource->progress, onProgress);
+            Module1.SetCancelFunc(&resource->cancel, IsCancelled);
+            Module1.InitProgressCalculator(&resource->calculator);
+            AS_HDMV_Project* source = project;
+            AS_Device* device = drive_lock.getDevice();
+            WriterResource* context = resource;
+            int videoSystem = IsNtsc ? 0 : 1;
+            int ejecting = eject ? 1 : 0;
+            Module1.ThrowIfAuthorError(Module1.CallWithAsStrings(new[] { volumeLabel }, label => Module1.AS_HDMV_Write(source, device, (AS_String*)label, videoSystem, ejecting, &Module1.OnWriteMessage, &Module1.OnWriteProgress, &Module1.OnWriteCancelQuery, context)));
+            onProgress(1.0);
+        }
+
         event Action<double> progressHandler;
         internal event Action<double> Progress {
             add { progressHandler += value; }
@@ -140,6 +372,12 @@ namespace Authoring.BDWriter {
         /// Clears the field after destroying the resource, so repeated disposal is harmless.
         /// </summary>
         unsafe void freeResource () {
+            foreach (var movie in movies)
+                Module1.DestroyVectorElementAndFree((StdLib.el*)movie, 1u);
+            movies.Clear();
+            foreach (var menu in menus)
+                Module1.DestroyMenu((d.Menu*)menu, 1u);
+            menus.Clear();
             var temp = resource;
             if ((null != temp))
                Module1.DestroyWriterResource(temp, 1);
