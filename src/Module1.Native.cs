@@ -352,12 +352,12 @@ internal partial class Module1
 
 	internal static unsafe void acq(StdLib.fo* self)
 	{
-		FreeAuxCont((StdLib.ft*)self, *(StdLib._Aux_cont**)self, 1u);
+		ace((StdLib.fm*)self);
 	}
 
 	internal static unsafe void adf(StdLib.fr* self)
 	{
-		FreeAuxCont((StdLib.ft*)self, *(StdLib._Aux_cont**)self, 1u);
+		ace((StdLib.fm*)self);
 	}
 
 	internal static unsafe StdLib._Container_base_aux* um(StdLib._Iterator_base_aux* self)
