@@ -401,7 +401,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same as ThrowIfAuthorError, but the failing engine object travels with the exception.
+	/// Same as ThrowIfAuthorError, for a call on an engine object; the message is still the engine's
+	/// last error, and the exception keeps no reference to the object.
 	/// </summary>
 	internal static unsafe void ThrowIfAuthorObjectError(int error, AS_Object* obj)
 	{
