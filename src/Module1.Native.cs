@@ -175,12 +175,7 @@ internal partial class Module1
 	internal static unsafe AS_Object1* vg(AS_Object1* self)
 	{
 		ZeroObjectFields((AS_Object*)self);
-
-		for (uint index = 0u; index < 24u; index++)
-		{
-			*((sbyte*)self + 8 + (int)index) = 0;
-		}
-
+		memset((sbyte*)self + 8, 0, 24u);
 		return self;
 	}
 

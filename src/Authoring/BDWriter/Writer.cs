@@ -206,11 +206,12 @@ namespace Authoring.BDWriter {
         /// </summary>
         internal unsafe bool add (IEnumerable<string> streams) {
             var movie = (StdLib.el*)Module1.@new(68u);
+            var title = (AS_HDMV_Title*)((byte*)movie + 36);
             Module1.InitMovie((AS_HDMV_Movie*)movie);
-            Module1.InitTitle((AS_HDMV_Title*)((byte*)movie + 36));
+            Module1.InitTitle(title);
             bool taken;
             try {
-                taken = createMovie((AS_HDMV_Movie*)movie, (AS_HDMV_Title*)((byte*)movie + 36), streams);
+                taken = createMovie((AS_HDMV_Movie*)movie, title, streams);
             } catch {
                 Module1.DestroyVectorElementAndFree(movie, 1u);
                 throw;
