@@ -15,23 +15,23 @@ internal partial class Module1
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_Object_Release")]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void sk(AS_Object* p0);
+	public static extern unsafe void AS_Object_Release(AS_Object* p0);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_Object_Assign")]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void sg(AS_Object* p0, AS_Object* p1);
+	public static extern unsafe void AS_Object_Assign(AS_Object* p0, AS_Object* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_Object_Copy")]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void si(AS_Object* p0, AS_Object* p1);
+	public static extern unsafe void AS_Object_Copy(AS_Object* p0, AS_Object* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_Object_GetReference")]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int vf(AS_Object1* p0, sbyte* p1);
+	public static extern unsafe int AS_Object_GetReference(AS_Object1* p0, sbyte* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_CheckPage")]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int xa(AS_HDMV_Page* p0);
+	public static extern unsafe int AS_HDMV_CheckPage(AS_HDMV_Page* p0);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_GetDeviceInfo")]
 	[System.Security.SuppressUnmanagedCodeSecurity]

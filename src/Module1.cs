@@ -189,7 +189,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseObject(AS_Object* self)
 	{
-		sk(self);
+		AS_Object_Release(self);
 	}
 
 	internal static unsafe AS_Device.Impl* GetDeviceImpl(AS_Device* self)
@@ -229,13 +229,13 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe AS_Device* AssignDevice(AS_Device* self, AS_Device* other)
 	{
-		sg((AS_Object*)self, (AS_Object*)other);
+		AS_Object_Assign((AS_Object*)self, (AS_Object*)other);
 		return self;
 	}
 
 	internal static unsafe AS_Device* CloneDevice(AS_Device* self, AS_Device* other)
 	{
-		si((AS_Object*)self, (AS_Object*)other);
+		AS_Object_Copy((AS_Object*)self, (AS_Object*)other);
 		AS_Device* result = self;
 		return result;
 	}
@@ -709,7 +709,7 @@ internal partial class Module1
 	internal static unsafe AS_HDMV_Command.Operand* SetOperandPlayList(AS_HDMV_Command.Operand* self, AS_HDMV_PlayList* playlist)
 	{
 		*(int*)((byte*)self + 4) = 9;
-		*(int*)self = vf((AS_Object1*)playlist, (sbyte*)((byte*)self + 8));
+		*(int*)self = AS_Object_GetReference((AS_Object1*)playlist, (sbyte*)((byte*)self + 8));
 		return self;
 	}
 
@@ -719,7 +719,7 @@ internal partial class Module1
 	internal static unsafe AS_HDMV_Command.Operand* SetOperandTitle(AS_HDMV_Command.Operand* self, AS_HDMV_Title* title)
 	{
 		*(int*)((byte*)self + 4) = 11;
-		*(int*)self = vf((AS_Object1*)title, (sbyte*)((byte*)self + 8));
+		*(int*)self = AS_Object_GetReference((AS_Object1*)title, (sbyte*)((byte*)self + 8));
 		return self;
 	}
 
@@ -869,7 +869,7 @@ internal partial class Module1
 
 	internal static unsafe void ThrowIfPageFailed(Authoring.BDWriter.d.Menu* self)
 	{
-		ThrowIfAuthorObjectError(xa((AS_HDMV_Page*)((byte*)self + 88)), (AS_Object*)((byte*)self + 88));
+		ThrowIfAuthorObjectError(AS_HDMV_CheckPage((AS_HDMV_Page*)((byte*)self + 88)), (AS_Object*)((byte*)self + 88));
 	}
 
 	internal static unsafe AS_HDMV_IGStream* InitIGStream(AS_HDMV_IGStream* self)
@@ -1104,7 +1104,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe AS_HDMV_Project* AssignHdmvProject(AS_HDMV_Project* self, AS_HDMV_Project* other)
 	{
-		sg((AS_Object*)self, (AS_Object*)other);
+		AS_Object_Assign((AS_Object*)self, (AS_Object*)other);
 		return self;
 	}
 
@@ -2638,7 +2638,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe AS_Object1* AssignObject1(AS_Object1* self, AS_Object1* other)
 	{
-		si((AS_Object*)self, (AS_Object*)other);
+		AS_Object_Copy((AS_Object*)self, (AS_Object*)other);
 
 		for (uint index = 0u; index < 24u; index++)
 		{
