@@ -172,32 +172,32 @@ internal partial class Module1
 	/// <summary>
 	/// Lays out an empty handle as ZeroObjectFields does and clears the inline state at +8 to +31.
 	/// </summary>
-	internal static unsafe AS_Object1* vg(AS_Object1* self)
+	internal static unsafe AS_Object1* InitAsObject1(AS_Object1* self)
 	{
 		ZeroObjectFields((AS_Object*)self);
 		memset((sbyte*)self + 8, 0, 24u);
 		return self;
 	}
 
-	internal static unsafe AS_Object2* vi(AS_Object2* self)
+	internal static unsafe AS_Object2* InitAsObject2(AS_Object2* self)
 	{
-		vg((AS_Object1*)self);
+		InitAsObject1((AS_Object1*)self);
 		return self;
 	}
 
-	internal static unsafe AS_Object3* vk(AS_Object3* self)
+	internal static unsafe AS_Object3* InitAsObject3(AS_Object3* self)
 	{
-		vg((AS_Object1*)self);
+		InitAsObject1((AS_Object1*)self);
 		return self;
 	}
 
-	internal static unsafe AS_Object3* vk(AS_Object3* self, AS_Object3* other)
+	internal static unsafe AS_Object3* AssignAsObject3(AS_Object3* self, AS_Object3* other)
 	{
 		AssignObject1((AS_Object1*)self, (AS_Object1*)other);
 		return self;
 	}
 
-	internal static unsafe void sq(Authoring.BDWriter.Device* self)
+	internal static unsafe void ReleaseBdWriterDevice(Authoring.BDWriter.Device* self)
 	{
 		ReleaseDevice(CastToAsDevice(self));
 	}
@@ -205,7 +205,7 @@ internal partial class Module1
 	/// <summary>
 	/// Frees the three GC handles once each, then releases the project.
 	/// </summary>
-	internal static unsafe void aaa(Authoring.BDWriter.WriterResource* self)
+	internal static unsafe void ReleaseWriterResource(Authoring.BDWriter.WriterResource* self)
 	{
 		FreeCancelHandle(&self->cancel);
 		FreeProgressHandle(&self->progress);
@@ -213,32 +213,32 @@ internal partial class Module1
 		ReleaseHdmvProject(AsHdmvProject(&self->project));
 	}
 
-	internal static unsafe void air(Authoring.BDWriter.d.Menu* self)
+	internal static unsafe void ReleaseMenuMembers(Authoring.BDWriter.d.Menu* self)
 	{
 		ReleasePage(&self->page);
 		ReleaseTitle(GetMenuTitle(self));
 		ReleaseMovie(&self->movie);
 	}
 
-	internal static unsafe void aac(StdLib.el* self)
+	internal static unsafe void ReleaseMovieTitleElement(StdLib.el* self)
 	{
 		ReleaseTitle((AS_HDMV_Title*)((byte*)self + 36));
 		ReleaseMovie((AS_HDMV_Movie*)self);
 	}
 
-	internal static unsafe void ajk(StdLib.el* _Ptr, StdLib.el* _Val)
+	internal static unsafe void ConstructMovieTitleElement(StdLib.el* _Ptr, StdLib.el* _Val)
 	{
 		InitMovie((AS_HDMV_Movie*)_Ptr);
 		InitTitle((AS_HDMV_Title*)((byte*)_Ptr + 36));
 		AssignMovieTitleElement(_Ptr, _Val);
 	}
 
-	internal static unsafe void ajm(StdLib.tr1.ep* _Ptr, StdLib.tr1.ep* _Val)
+	internal static unsafe void ConstructRefPtr(StdLib.tr1.ep* _Ptr, StdLib.tr1.ep* _Val)
 	{
 		CopyRefPtr(_Ptr, _Val);
 	}
 
-	internal static unsafe void agz(StdLib.el* _First, uint _Count, StdLib.el* _Val, StdLib.NativeCopyPair* _Al)
+	internal static unsafe void ConstructVectorElements(StdLib.el* _First, uint _Count, StdLib.el* _Val, StdLib.NativeCopyPair* _Al)
 	{
 		for (uint index = 0u; index < _Count; index++)
 		{
@@ -246,7 +246,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void aha(StdLib.tr1.ep* _First, uint _Count, StdLib.tr1.ep* _Val, StdLib.NativeCopyCell* _Al)
+	internal static unsafe void ConstructDequeElements(StdLib.tr1.ep* _First, uint _Count, StdLib.tr1.ep* _Val, StdLib.NativeCopyCell* _Al)
 	{
 		for (uint index = 0u; index < _Count; index++)
 		{
@@ -254,7 +254,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe StdLib.el* aid(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.NativeCopyPair* _Al)
+	internal static unsafe StdLib.el* ConstructVectorCopies(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.NativeCopyPair* _Al)
 	{
 		for (; _First != _Last; _First = (StdLib.el*)((byte*)_First + 68), _Dest = (StdLib.el*)((byte*)_Dest + 68))
 		{
@@ -264,7 +264,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal static unsafe StdLib.tr1.ep* aij(StdLib.tr1.ep* _First, StdLib.tr1.ep* _Last, StdLib.tr1.ep* _Dest, StdLib.NativeCopyCell* _Al)
+	internal static unsafe StdLib.tr1.ep* ConstructDequeCopies(StdLib.tr1.ep* _First, StdLib.tr1.ep* _Last, StdLib.tr1.ep* _Dest, StdLib.NativeCopyCell* _Al)
 	{
 		for (; _First != _Last; _First = (StdLib.tr1.ep*)((byte*)_First + 8), _Dest = (StdLib.tr1.ep*)((byte*)_Dest + 8))
 		{
@@ -274,37 +274,37 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal static unsafe StdLib.el* ajq(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.NativeCopyPair* _Al)
+	internal static unsafe StdLib.el* MoveConstructVectorElements(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.NativeCopyPair* _Al)
 	{
-		return aid(_First, _Last, _Dest, _Al);
+		return ConstructVectorCopies(_First, _Last, _Dest, _Al);
 	}
 
-	internal static unsafe StdLib.el* ahh(uint _Count, StdLib.el* __unnamed001)
+	internal static unsafe StdLib.el* AllocateVectorStorage(uint _Count, StdLib.el* __unnamed001)
 	{
 		return (StdLib.el*)@new(_Count*68u);
 	}
 
-	internal static unsafe StdLib.tr1.ep* ahn(uint _Count, StdLib.tr1.ep* __unnamed001)
+	internal static unsafe StdLib.tr1.ep* AllocateDequeStorage(uint _Count, StdLib.tr1.ep* __unnamed001)
 	{
 		return (StdLib.tr1.ep*)@new(_Count*8u);
 	}
 
-	internal static unsafe StdLib._Aux_cont* ahq(uint _Count, StdLib._Aux_cont* __unnamed001)
+	internal static unsafe StdLib._Aux_cont* AllocateAuxContStorage(uint _Count, StdLib._Aux_cont* __unnamed001)
 	{
 		return (StdLib._Aux_cont*)@new(_Count*8u);
 	}
 
-	internal static unsafe StdLib.fd._Node* ahs(uint _Count, StdLib.fd._Node* __unnamed001)
+	internal static unsafe StdLib.fd._Node* AllocateNodeStorage(uint _Count, StdLib.fd._Node* __unnamed001)
 	{
 		return (StdLib.fd._Node*)@new(_Count*332u);
 	}
 
-	internal static void aej()
+	internal static void ThrowVectorTooLong()
 	{
 		throw new System.InvalidOperationException("vector<T> too long");
 	}
 
-	internal static void aeq()
+	internal static void ThrowDequeTooLong()
 	{
 		throw new System.InvalidOperationException("deque<T> too long");
 	}
@@ -312,7 +312,7 @@ internal partial class Module1
 	/// <summary>
 	/// A new head node: links cleared, not yet marked nil (InitMapHead does that).
 	/// </summary>
-	internal static unsafe StdLib.fd._Node* afu(StdLib.ea* self)
+	internal static unsafe StdLib.fd._Node* CreateHeadNode(StdLib.ea* self)
 	{
 		StdLib.fd._Node* node = AllocateMapNodes((StdLib.fu*)((byte*)self + 12), 1u);
 		*GetNodeLeft(node) = null;
@@ -326,13 +326,13 @@ internal partial class Module1
 	/// <summary>
 	/// Frees every node, then the head.
 	/// </summary>
-	internal static unsafe void aas(StdLib.ea* self)
+	internal static unsafe void ReleaseMap(StdLib.ea* self)
 	{
 		ClearMap(self);
 		FreeNode((StdLib.fu*)((byte*)self + 12), *(StdLib.fd._Node**)((byte*)self + 24), 1u);
 	}
 
-	internal static unsafe void abr(StdLib.es* self)
+	internal static unsafe void ReleaseMapValue(StdLib.es* self)
 	{
 		DestroyWideString(ValueToKey(self));
 	}
@@ -340,22 +340,22 @@ internal partial class Module1
 	/// <summary>
 	/// The container bases own their aux block at +0.
 	/// </summary>
-	internal static unsafe void ace(StdLib.fm* self)
+	internal static unsafe void ReleaseContainerAux(StdLib.fm* self)
 	{
 		FreeAuxCont((StdLib.ft*)self, *(StdLib._Aux_cont**)self, 1u);
 	}
 
-	internal static unsafe void acq(StdLib.fo* self)
+	internal static unsafe void ReleaseVectorContainerAux(StdLib.fo* self)
 	{
-		ace((StdLib.fm*)self);
+		ReleaseContainerAux((StdLib.fm*)self);
 	}
 
-	internal static unsafe void adf(StdLib.fr* self)
+	internal static unsafe void ReleaseDequeContainerAux(StdLib.fr* self)
 	{
-		ace((StdLib.fm*)self);
+		ReleaseContainerAux((StdLib.fm*)self);
 	}
 
-	internal static unsafe StdLib._Container_base_aux* um(StdLib._Iterator_base_aux* self)
+	internal static unsafe StdLib._Container_base_aux* GetIteratorContainer(StdLib._Iterator_base_aux* self)
 	{
 		return GetAuxContContainer(*(StdLib._Aux_cont**)self);
 	}
@@ -363,7 +363,7 @@ internal partial class Module1
 	/// <summary>
 	/// A control block for the menu, with no uses yet: SetRefPtr counts the first.
 	/// </summary>
-	internal static unsafe void ahy(StdLib.tr1.ep* self, Authoring.BDWriter.d.Menu* _Px)
+	internal static unsafe void ResetRefPtrWithMenu(StdLib.tr1.ep* self, Authoring.BDWriter.d.Menu* _Px)
 	{
 		StdLib.tr1._Ref_count_base* rep = (StdLib.tr1._Ref_count_base*)@new(16u);
 		*(int*)rep = 0;
@@ -372,7 +372,7 @@ internal partial class Module1
 		SetRefPtrValue(self, _Px, rep);
 	}
 
-	internal static unsafe void uy(StdLib.tr1._Ref_count_base* self)
+	internal static unsafe void IncrementRefCount(StdLib.tr1._Ref_count_base* self)
 	{
 		System.Threading.Interlocked.Increment(ref *(int*)self);
 	}
@@ -380,7 +380,7 @@ internal partial class Module1
 	/// <summary>
 	/// The last use destroys the menu, then the control block.
 	/// </summary>
-	internal static unsafe void uz(StdLib.tr1._Ref_count_base* self)
+	internal static unsafe void DecrementRefCount(StdLib.tr1._Ref_count_base* self)
 	{
 		if (System.Threading.Interlocked.Decrement(ref *(int*)self) == 0)
 		{
@@ -393,7 +393,7 @@ internal partial class Module1
 	/// <summary>
 	/// The control block's own destructor: the weak count goes, nothing else is held.
 	/// </summary>
-	internal static unsafe void ux(StdLib.tr1._Ref_count_base* self)
+	internal static unsafe void DestroyRefCountBlock(StdLib.tr1._Ref_count_base* self)
 	{
 		*(int*)((byte*)self + 12) = 0;
 	}

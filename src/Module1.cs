@@ -276,7 +276,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteDevice(Authoring.BDWriter.Device* self, uint flags)
 	{
-		sq(self);
+		ReleaseBdWriterDevice(self);
 
 		if ((flags & 1u) != 0u)
 		{
@@ -676,7 +676,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Button* InitButton(AS_HDMV_Button* self)
 	{
-		vk((AS_Object3*)self);
+		InitAsObject3((AS_Object3*)self);
 		return self;
 	}
 
@@ -885,7 +885,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Title* InitTitle(AS_HDMV_Title* self)
 	{
-		vg((AS_Object1*)self);
+		InitAsObject1((AS_Object1*)self);
 		return self;
 	}
 
@@ -896,7 +896,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Page* InitPage(AS_HDMV_Page* self)
 	{
-		vk((AS_Object3*)self);
+		InitAsObject3((AS_Object3*)self);
 		return self;
 	}
 
@@ -907,7 +907,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Palette* InitPalette(AS_HDMV_Palette* self)
 	{
-		vk((AS_Object3*)self);
+		InitAsObject3((AS_Object3*)self);
 		return self;
 	}
 
@@ -918,12 +918,12 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseEiContainer(StdLib.ei* self)
 	{
-		aas((StdLib.ea*)self);
+		ReleaseMap((StdLib.ea*)self);
 	}
 
 	internal static unsafe AS_HDMV_Menu* InitMenu(AS_HDMV_Menu* self)
 	{
-		vk((AS_Object3*)self);
+		InitAsObject3((AS_Object3*)self);
 		return self;
 	}
 
@@ -934,7 +934,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Clip* InitClip(AS_HDMV_Clip* self)
 	{
-		vg((AS_Object1*)self);
+		InitAsObject1((AS_Object1*)self);
 		return self;
 	}
 
@@ -945,7 +945,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Clip.Track* InitClipTrack(AS_HDMV_Clip.Track* self)
 	{
-		vi((AS_Object2*)self);
+		InitAsObject2((AS_Object2*)self);
 		return self;
 	}
 
@@ -956,7 +956,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Session* InitSession(AS_HDMV_Session* self)
 	{
-		vg((AS_Object1*)self);
+		InitAsObject1((AS_Object1*)self);
 		return self;
 	}
 
@@ -967,7 +967,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Stream* InitStream(AS_HDMV_Stream* self)
 	{
-		vi((AS_Object2*)self);
+		InitAsObject2((AS_Object2*)self);
 		return self;
 	}
 
@@ -978,7 +978,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_PlayList* InitPlayList(AS_HDMV_PlayList* self)
 	{
-		vg((AS_Object1*)self);
+		InitAsObject1((AS_Object1*)self);
 		return self;
 	}
 
@@ -989,7 +989,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_UOMask* InitUOMask(AS_HDMV_UOMask* self)
 	{
-		vk((AS_Object3*)self);
+		InitAsObject3((AS_Object3*)self);
 		return self;
 	}
 
@@ -1000,7 +1000,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_PlayItem* InitPlayItem(AS_HDMV_PlayItem* self)
 	{
-		vi((AS_Object2*)self);
+		InitAsObject2((AS_Object2*)self);
 		return self;
 	}
 
@@ -1022,7 +1022,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_CommandList* InitCommandList(AS_HDMV_CommandList* self)
 	{
-		vk((AS_Object3*)self);
+		InitAsObject3((AS_Object3*)self);
 		return self;
 	}
 
@@ -1033,7 +1033,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Command* InitCommand(AS_HDMV_Command* self)
 	{
-		vk((AS_Object3*)self);
+		InitAsObject3((AS_Object3*)self);
 		return self;
 	}
 
@@ -1065,7 +1065,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_Object* InitHdmvObject(AS_HDMV_Object* self)
 	{
-		vg((AS_Object1*)self);
+		InitAsObject1((AS_Object1*)self);
 		return self;
 	}
 
@@ -1076,7 +1076,7 @@ internal partial class Module1
 
 	internal static unsafe void* DestroyWriterResource(Authoring.BDWriter.WriterResource* self, uint flags)
 	{
-		aaa(self);
+		ReleaseWriterResource(self);
 
 		if ((flags & 1u) != 0u)
 		{
@@ -1332,7 +1332,7 @@ internal partial class Module1
 
 	internal static unsafe AS_HDMV_GObject* InitGObject(AS_HDMV_GObject* self)
 	{
-		vk((AS_Object3*)self);
+		InitAsObject3((AS_Object3*)self);
 		return self;
 	}
 
@@ -1348,12 +1348,12 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseExNode(StdLib.ex* self)
 	{
-		acq((StdLib.fo*)self);
+		ReleaseVectorContainerAux((StdLib.fo*)self);
 	}
 
 	internal static unsafe void ReleaseFbNode(StdLib.fb* self)
 	{
-		adf((StdLib.fr*)self);
+		ReleaseDequeContainerAux((StdLib.fr*)self);
 	}
 
 	internal static unsafe void ReleaseFcNode(StdLib.fc* self)
@@ -1368,7 +1368,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseFeNode(StdLib.fe* self)
 	{
-		ace((StdLib.fm*)self);
+		ReleaseContainerAux((StdLib.fm*)self);
 	}
 
 	internal static unsafe StdLib.cs* GetNodeKey(StdLib.fd._Node* _Pnode)
@@ -1469,7 +1469,7 @@ internal partial class Module1
 
 		if (GetVectorCapacity(self) < _Capacity)
 		{
-			aej();
+			ThrowVectorTooLong();
 		}
 		else
 		{
@@ -1500,7 +1500,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.el* FillVectorRange(StdLib.ek* self, StdLib.el* _Ptr, uint _Count, StdLib.el* _Val)
 	{
-		agz(_Ptr, _Count, _Val, (StdLib.NativeCopyPair*)((byte*)self + 8));
+		ConstructVectorElements(_Ptr, _Count, _Val, (StdLib.NativeCopyPair*)((byte*)self + 8));
 		StdLib.el* result = (StdLib.el*)((byte*)_Ptr + (int)(_Count*68u));
 		return result;
 	}
@@ -1535,7 +1535,7 @@ internal partial class Module1
 
 		if (rep != null)
 		{
-			uz(rep);
+			DecrementRefCount(rep);
 		}
 	}
 
@@ -1588,7 +1588,7 @@ internal partial class Module1
 
 		if (GetDequeCapacity(self) < _Capacity)
 		{
-			aeq();
+			ThrowDequeTooLong();
 		}
 		else
 		{
@@ -1618,7 +1618,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.tr1.ep* FillDequeRange(StdLib.er* self, StdLib.tr1.ep* _Ptr, uint _Count, StdLib.tr1.ep* _Val)
 	{
-		aha(_Ptr, _Count, _Val, (StdLib.NativeCopyCell*)((byte*)self + 8));
+		ConstructDequeElements(_Ptr, _Count, _Val, (StdLib.NativeCopyCell*)((byte*)self + 8));
 		StdLib.tr1.ep* result = (StdLib.tr1.ep*)((byte*)_Ptr + (int)(_Count*8u));
 		return result;
 	}
@@ -1674,7 +1674,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 
-		if ((uint)(*(int*)((byte*)self + 4)) >= (uint)(*(int*)((byte*)um((StdLib._Iterator_base_aux*)self) + 16)))
+		if ((uint)(*(int*)((byte*)self + 4)) >= (uint)(*(int*)((byte*)GetIteratorContainer((StdLib._Iterator_base_aux*)self) + 16)))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -1692,7 +1692,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe AS_HDMV_GObject* CopyGObject(AS_HDMV_GObject* self, AS_HDMV_GObject* other)
 	{
-		vk((AS_Object3*)self, (AS_Object3*)other);
+		AssignAsObject3((AS_Object3*)self, (AS_Object3*)other);
 		return self;
 	}
 
@@ -1746,7 +1746,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void InitMapHead(StdLib.ea* self)
 	{
-		*(StdLib.fd._Node**)((byte*)self + 24) = afu(self);
+		*(StdLib.fd._Node**)((byte*)self + 24) = CreateHeadNode(self);
 		*GetNodeIsNilFlag(*(StdLib.fd._Node**)((byte*)self + 24)) = 1;
 		*GetHeadSlot(self) = *(StdLib.fd._Node**)((byte*)self + 24);
 		*GetLeftSlot(self) = *(StdLib.fd._Node**)((byte*)self + 24);
@@ -1832,7 +1832,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.el* AllocateVectorRange(StdLib.NativeCopyPair* self, uint _Count)
 	{
-		StdLib.el* result = ahh(_Count, (StdLib.el*)null);
+		StdLib.el* result = AllocateVectorStorage(_Count, (StdLib.el*)null);
 		return result;
 	}
 
@@ -1844,14 +1844,14 @@ internal partial class Module1
 	{
 		if (_Other_rep != null)
 		{
-			uy(_Other_rep);
+			IncrementRefCount(_Other_rep);
 		}
 
 		StdLib.tr1._Ref_count_base* rep = *(StdLib.tr1._Ref_count_base**)((byte*)self + 4);
 
 		if (rep != null)
 		{
-			uz(rep);
+			DecrementRefCount(rep);
 		}
 
 		*(StdLib.tr1._Ref_count_base**)((byte*)self + 4) = _Other_rep;
@@ -1876,7 +1876,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.tr1.ep* AllocateDequeRange(StdLib.NativeCopyCell* self, uint _Count)
 	{
-		StdLib.tr1.ep* result = ahn(_Count, (StdLib.tr1.ep*)null);
+		StdLib.tr1.ep* result = AllocateDequeStorage(_Count, (StdLib.tr1.ep*)null);
 		return result;
 	}
 
@@ -1903,7 +1903,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 
-		if (*(int*)((byte*)self + 4) == *(int*)((byte*)um((StdLib._Iterator_base_aux*)self) + 24))
+		if (*(int*)((byte*)self + 4) == *(int*)((byte*)GetIteratorContainer((StdLib._Iterator_base_aux*)self) + 24))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -1986,7 +1986,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 
-		if ((uint)(*(int*)((byte*)self + 4)) >= (uint)(*(int*)((byte*)um((StdLib._Iterator_base_aux*)self) + 16)))
+		if ((uint)(*(int*)((byte*)self + 4)) >= (uint)(*(int*)((byte*)GetIteratorContainer((StdLib._Iterator_base_aux*)self) + 16)))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -2135,7 +2135,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib._Aux_cont* AllocateAuxCont(StdLib.ft* self, uint _Count)
 	{
-		StdLib._Aux_cont* result = ahq(_Count, (StdLib._Aux_cont*)null);
+		StdLib._Aux_cont* result = AllocateAuxContStorage(_Count, (StdLib._Aux_cont*)null);
 		return result;
 	}
 
@@ -2296,7 +2296,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 
-		if ((uint)(*(int*)((byte*)self + 4)+_Off*68) > (uint)(*(int*)((byte*)um((StdLib._Iterator_base_aux*)self) + 16)) || (uint)(*(int*)((byte*)self + 4)+_Off*68) < (uint)(*(int*)((byte*)um((StdLib._Iterator_base_aux*)self) + 12)))
+		if ((uint)(*(int*)((byte*)self + 4)+_Off*68) > (uint)(*(int*)((byte*)GetIteratorContainer((StdLib._Iterator_base_aux*)self) + 16)) || (uint)(*(int*)((byte*)self + 4)+_Off*68) < (uint)(*(int*)((byte*)GetIteratorContainer((StdLib._Iterator_base_aux*)self) + 12)))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -2381,7 +2381,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.fd._Node* AllocateMapNodes(StdLib.fu* self, uint _Count)
 	{
-		StdLib.fd._Node* result = ahs(_Count, (StdLib.fd._Node*)null);
+		StdLib.fd._Node* result = AllocateNodeStorage(_Count, (StdLib.fd._Node*)null);
 		return result;
 	}
 
@@ -2405,7 +2405,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 
-		if ((uint)(*(int*)((byte*)self + 4)+_Off*8) > (uint)(*(int*)((byte*)um((StdLib._Iterator_base_aux*)self) + 16)) || (uint)(*(int*)((byte*)self + 4)+_Off*8) < (uint)(*(int*)((byte*)um((StdLib._Iterator_base_aux*)self) + 12)))
+		if ((uint)(*(int*)((byte*)self + 4)+_Off*8) > (uint)(*(int*)((byte*)GetIteratorContainer((StdLib._Iterator_base_aux*)self) + 16)) || (uint)(*(int*)((byte*)self + 4)+_Off*8) < (uint)(*(int*)((byte*)GetIteratorContainer((StdLib._Iterator_base_aux*)self) + 12)))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -2417,7 +2417,7 @@ internal partial class Module1
 	internal static unsafe StdLib.tr1.ep* InitRefPtrFromMenu(StdLib.tr1.ep* self, Authoring.BDWriter.d.Menu* _Px)
 	{
 		InitRefCountPtr((StdLib.tr1.fp*)self);
-		ahy(self, _Px);
+		ResetRefPtrWithMenu(self, _Px);
 		return self;
 	}
 
@@ -2432,7 +2432,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.el* InsertVectorElements(StdLib.ek* self, StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Ptr)
 	{
-		StdLib.el* result = aid(_First, _Last, _Ptr, (StdLib.NativeCopyPair*)((byte*)self + 8));
+		StdLib.el* result = ConstructVectorCopies(_First, _Last, _Ptr, (StdLib.NativeCopyPair*)((byte*)self + 8));
 		return result;
 	}
 
@@ -2443,7 +2443,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.tr1.ep* InsertDequeElements(StdLib.er* self, StdLib.tr1.ep* _First, StdLib.tr1.ep* _Last, StdLib.tr1.ep* _Ptr)
 	{
-		StdLib.tr1.ep* result = aij(_First, _Last, _Ptr, (StdLib.NativeCopyCell*)((byte*)self + 8));
+		StdLib.tr1.ep* result = ConstructDequeCopies(_First, _Last, _Ptr, (StdLib.NativeCopyCell*)((byte*)self + 8));
 		return result;
 	}
 
@@ -2507,7 +2507,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseMapNodeValue(StdLib.fd._Node* self)
 	{
-		abr((StdLib.es*)((byte*)self + 12));
+		ReleaseMapValue((StdLib.es*)((byte*)self + 12));
 	}
 
 	internal static unsafe StdLib._Nonscalar_ptr_iterator_tag GetVectorPtrCategory(StdLib.el** first, StdLib.el** last)
@@ -2589,7 +2589,7 @@ internal partial class Module1
 
 	internal static unsafe void* DestroyMenu(Authoring.BDWriter.d.Menu* self, uint flags)
 	{
-		air(self);
+		ReleaseMenuMembers(self);
 
 		if ((flags & 1u) != 0u)
 		{
@@ -2650,7 +2650,7 @@ internal partial class Module1
 
 	internal static unsafe void ConstructVectorElement(StdLib.NativeCopyPair* self, StdLib.el* _Ptr, StdLib.el* _Val)
 	{
-		ajk(_Ptr, _Val);
+		ConstructMovieTitleElement(_Ptr, _Val);
 	}
 
 	internal static unsafe void DestroyVectorElement(StdLib.NativeCopyPair* self, StdLib.el* _Ptr)
@@ -2660,7 +2660,7 @@ internal partial class Module1
 
 	internal static unsafe void ConstructDequeElement(StdLib.NativeCopyCell* self, StdLib.tr1.ep* _Ptr, StdLib.tr1.ep* _Val)
 	{
-		ajm(_Ptr, _Val);
+		ConstructRefPtr(_Ptr, _Val);
 	}
 
 	internal static unsafe void DestroyDequeElement(StdLib.NativeCopyCell* self, StdLib.tr1.ep* _Ptr)
@@ -2684,7 +2684,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseRefCountBase(StdLib.tr1.gc* self)
 	{
-		ux((StdLib.tr1._Ref_count_base*)self);
+		DestroyRefCountBlock((StdLib.tr1._Ref_count_base*)self);
 	}
 
 	internal static unsafe void SetRefPtrValue(StdLib.tr1.ep* self, Authoring.BDWriter.d.Menu* _Px, StdLib.tr1._Ref_count_base* _Rx)
@@ -2695,7 +2695,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.el* MoveVectorElements(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.NativeCopyPair* _Al, StdLib._Undefined_move_tag __unnamed004, StdLib._Range_checked_iterator_tag __unnamed005)
 	{
-		StdLib.el* result = ajq(_First, _Last, _Dest, _Al);
+		StdLib.el* result = MoveConstructVectorElements(_First, _Last, _Dest, _Al);
 		return result;
 	}
 
@@ -2739,7 +2739,7 @@ internal partial class Module1
 
 	internal static unsafe void* DestroyVectorElementAndFree(StdLib.el* self, uint flags)
 	{
-		aac(self);
+		ReleaseMovieTitleElement(self);
 
 		if ((flags & 1u) != 0u)
 		{
