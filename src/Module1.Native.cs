@@ -11,7 +11,7 @@ internal partial class Module1
 	/// Users of the engine across both libraries; the first initialize starts it, the last
 	/// uninitialize quits it.
 	/// </summary>
-	internal static int mw;
+	internal static int engineUsers;
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_Object_Release")]
 	[System.Security.SuppressUnmanagedCodeSecurity]

@@ -307,7 +307,7 @@ namespace Authoring.BDWriter
         /// </summary>
         public static unsafe void initialize(string lang_code)
         {
-            if (1 == System.Threading.Interlocked.Increment(ref Module1.mw))
+            if (1 == System.Threading.Interlocked.Increment(ref Module1.engineUsers))
             {
                 Module1.ThrowIfAuthorError(Module1.AS_HDMV_SetMessageLanguage(toLanguage(lang_code)));
                 string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AS_HDMV");
@@ -329,7 +329,7 @@ namespace Authoring.BDWriter
         {
             // Interlocked keeps concurrent releases safe; only the call that brings the count to
             // zero shuts the engine down.
-            if (0 == System.Threading.Interlocked.Decrement(ref Module1.mw))
+            if (0 == System.Threading.Interlocked.Decrement(ref Module1.engineUsers))
             {
                 Module1.AS_HDMV_Quit();
             }
