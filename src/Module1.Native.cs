@@ -138,7 +138,7 @@ internal partial class Module1
 	[System.Runtime.InteropServices.UnmanagedCallersOnly]
 	internal static unsafe void OnWriteMessage(void* context, char* message)
 	{
-		System.Action<string> action = GetManagedAction(&((Authoring.BDWriter.WriterResource*)context)->message);
+		System.Action<string> action = GetMessageAction(&((Authoring.BDWriter.WriterResource*)context)->message);
 
 		if (action != null)
 		{
@@ -209,7 +209,7 @@ internal partial class Module1
 	{
 		FreeCancelHandle(&self->cancel);
 		FreeProgressHandle(&self->progress);
-		FreeManagedHandle(&self->message);
+		FreeMessageHandle(&self->message);
 		ReleaseHdmvProject(AsHdmvProject(&self->project));
 	}
 

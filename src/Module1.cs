@@ -1109,11 +1109,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Allocates a GCHandle with no target. SetManagedAction fills it later, and GetManagedAction
-	/// returns null until then. The handle must be freed exactly once with FreeManagedHandle.
+	/// Allocates a GCHandle with no target. SetMessageAction fills it later, and GetMessageAction
+	/// returns null until then. The handle must be freed exactly once with FreeMessageHandle.
 	/// </summary>
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe msclr.em* InitManagedHandle(msclr.em* self)
+	internal static unsafe msclr.MessageHandle* InitMessageHandle(msclr.MessageHandle* self)
 	{
 		System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
 		*(void**)self = handle.ToPointer();
@@ -1125,7 +1125,7 @@ internal partial class Module1
 	/// convert a zero pointer back into a handle.
 	/// </summary>
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeManagedHandle(msclr.em* self)
+	internal static unsafe void FreeMessageHandle(msclr.MessageHandle* self)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
@@ -1134,7 +1134,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe msclr.em* SetManagedAction(msclr.em* self, System.Action<string> t)
+	internal static unsafe msclr.MessageHandle* SetMessageAction(msclr.MessageHandle* self, System.Action<string> t)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
@@ -1142,7 +1142,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe System.Action<string> GetManagedAction(msclr.em* self)
+	internal static unsafe System.Action<string> GetMessageAction(msclr.MessageHandle* self)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
@@ -1150,10 +1150,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same life cycle as InitManagedHandle, for the progress callback.
+	/// Same life cycle as InitMessageHandle, for the progress callback.
 	/// </summary>
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe msclr.en* InitProgressHandle(msclr.en* self)
+	internal static unsafe msclr.ProgressHandle* InitProgressHandle(msclr.ProgressHandle* self)
 	{
 		System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
 		*(void**)self = handle.ToPointer();
@@ -1161,7 +1161,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeProgressHandle(msclr.en* self)
+	internal static unsafe void FreeProgressHandle(msclr.ProgressHandle* self)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
@@ -1170,7 +1170,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe msclr.en* SetProgressAction(msclr.en* self, System.Action<double> t)
+	internal static unsafe msclr.ProgressHandle* SetProgressAction(msclr.ProgressHandle* self, System.Action<double> t)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
@@ -1178,7 +1178,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe System.Action<double> GetProgressAction(msclr.en* self)
+	internal static unsafe System.Action<double> GetProgressAction(msclr.ProgressHandle* self)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
@@ -1186,10 +1186,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same life cycle as InitManagedHandle, for the cancel query.
+	/// Same life cycle as InitMessageHandle, for the cancel query.
 	/// </summary>
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe msclr.eo* InitCancelHandle(msclr.eo* self)
+	internal static unsafe msclr.CancelHandle* InitCancelHandle(msclr.CancelHandle* self)
 	{
 		System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
 		*(void**)self = handle.ToPointer();
@@ -1197,7 +1197,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe void FreeCancelHandle(msclr.eo* self)
+	internal static unsafe void FreeCancelHandle(msclr.CancelHandle* self)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
@@ -1206,7 +1206,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe msclr.eo* SetCancelFunc(msclr.eo* self, System.Func<bool> t)
+	internal static unsafe msclr.CancelHandle* SetCancelFunc(msclr.CancelHandle* self, System.Func<bool> t)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
@@ -1217,7 +1217,7 @@ internal partial class Module1
 	/// <summary>
 	/// Returns null when no cancel function was set, so callers must check before invoking it.
 	/// </summary>
-	internal static unsafe System.Func<bool> GetCancelFunc(msclr.eo* self)
+	internal static unsafe System.Func<bool> GetCancelFunc(msclr.CancelHandle* self)
 	{
 		System.IntPtr pointer = new System.IntPtr(*(void**)self);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;

@@ -5,19 +5,19 @@ using System.Runtime.InteropServices;
 namespace msclr
 {
     /// <summary>
-    /// GCHandle slot for the message callback (InitManagedHandle, SetManagedAction).
+    /// GCHandle slot for the message callback (InitMessageHandle, SetMessageAction).
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct em { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct MessageHandle { }
 
     /// <summary>
     /// GCHandle slot for the progress callback.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct en { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ProgressHandle { }
 
     /// <summary>
     /// GCHandle slot for the cancel query.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct eo { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CancelHandle { }
 }
 
 namespace Authoring

@@ -50,9 +50,9 @@ namespace Authoring.BDWriter
     {
         public d.Project project;
         public d.ProgressCalculator calculator;
-        public msclr.em message;
-        public msclr.en progress;
-        public msclr.eo cancel;
+        public msclr.MessageHandle message;
+        public msclr.ProgressHandle progress;
+        public msclr.CancelHandle cancel;
     }
 
     internal static class Debug

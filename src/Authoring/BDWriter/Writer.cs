@@ -148,7 +148,7 @@ namespace Authoring.BDWriter {
             resource = (WriterResource*)Module1.@new((uint)sizeof(WriterResource));
             Module1.InitHdmvProject(project);
             Module1.InitProgressCalculator(&resource->calculator);
-            Module1.InitManagedHandle(&resource->message);
+            Module1.InitMessageHandle(&resource->message);
             Module1.InitProgressHandle(&resource->progress);
             Module1.InitCancelHandle(&resource->cancel);
             var folder = Path.Combine(Path.GetTempPath(), "BDWriter", Guid.NewGuid().ToString("N"));
@@ -320,7 +320,7 @@ namespace Authoring.BDWriter {
         /// the resource; a finished write ends with progress 1.0.
         /// </summary>
         internal unsafe void write (DriveLock drive_lock) {
-            Module1.SetManagedAction(&resource->message, onMessage);
+            Module1.SetMessageAction(&resource->message, onMessage);
             Module1.SetProgressAction(&resource->progress, onProgress);
             Module1.SetCancelFunc(&resource->cancel, IsCancelled);
             Module1.InitProgressCalculator(&resource->calculator);
