@@ -5,15 +5,15 @@ internal partial class Module1
 {
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe StdLib.ae* ConstructString(StdLib.ae* p0, StdLib.ae* p1);
+	public static extern unsafe StdLib.@string* ConstructString(StdLib.@string* p0, StdLib.@string* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="DestroyString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void DestroyString(StdLib.ae* p0);
+	public static extern unsafe void DestroyString(StdLib.@string* p0);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetStringChars", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe sbyte* GetStringChars(StdLib.ae* p0);
+	public static extern unsafe sbyte* GetStringChars(StdLib.@string* p0);
 
 	[System.Runtime.InteropServices.DllImport("libc", EntryPoint="malloc", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -49,15 +49,15 @@ internal partial class Module1
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetStringLength", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint GetStringLength(StdLib.ae* p0);
+	public static extern unsafe uint GetStringLength(StdLib.@string* p0);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe StdLib.ae* ConstructString(StdLib.ae* p0, uint p1, sbyte p2);
+	public static extern unsafe StdLib.@string* ConstructString(StdLib.@string* p0, uint p1, sbyte p2);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AssignString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe StdLib.ae* AssignString(StdLib.ae* p0, StdLib.ae* p1);
+	public static extern unsafe StdLib.@string* AssignString(StdLib.@string* p0, StdLib.@string* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_GetDeviceCount", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -65,7 +65,7 @@ internal partial class Module1
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe StdLib.ae* ConstructString(StdLib.ae* p0, sbyte* p1);
+	public static extern unsafe StdLib.@string* ConstructString(StdLib.@string* p0, sbyte* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_Quit", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -81,7 +81,7 @@ internal partial class Module1
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="FindInString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint FindInString(StdLib.ae* p0, sbyte* p1, uint p2);
+	public static extern unsafe uint FindInString(StdLib.@string* p0, sbyte* p1, uint p2);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_GetErrorNote", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -93,32 +93,32 @@ internal partial class Module1
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructWideString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe StdLib.cs* ConstructWideString(StdLib.cs* p0, char* p1);
+	public static extern unsafe StdLib.wstring* ConstructWideString(StdLib.wstring* p0, char* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="DestroyWideString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void DestroyWideString(StdLib.cs* p0);
+	public static extern unsafe void DestroyWideString(StdLib.wstring* p0);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetWideStringLength", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint GetWideStringLength(StdLib.cs* p0);
+	public static extern unsafe uint GetWideStringLength(StdLib.wstring* p0);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AssignWideString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe StdLib.cs* AssignWideString(StdLib.cs* p0, char* p1);
+	public static extern unsafe StdLib.wstring* AssignWideString(StdLib.wstring* p0, char* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="GetWideStringChars", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe char* GetWideStringChars(StdLib.cs* p0);
+	public static extern unsafe char* GetWideStringChars(StdLib.wstring* p0);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="ConstructWideString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe StdLib.cs* ConstructWideString(StdLib.cs* p0, StdLib.cs* p1);
+	public static extern unsafe StdLib.wstring* ConstructWideString(StdLib.wstring* p0, StdLib.wstring* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="WideStringLess", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	public static extern unsafe bool WideStringLess(StdLib.cs* p0, StdLib.cs* p1);
+	public static extern unsafe bool WideStringLess(StdLib.wstring* p0, StdLib.wstring* p1);
 
 	[System.Runtime.InteropServices.DllImport("AS_HDMV", EntryPoint="AS_HDMV_CreateProject", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
@@ -160,13 +160,13 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetLogicErrorWhat(StdLib.logic_error* self)
 	{
-		sbyte* result = GetStringChars((StdLib.ae*)((byte*)self + 12));
+		sbyte* result = GetStringChars((StdLib.@string*)((byte*)self + 12));
 		return result;
 	}
 
 	internal static unsafe sbyte* GetRuntimeErrorWhat(StdLib.runtime_error* self)
 	{
-		sbyte* result = GetStringChars((StdLib.ae*)((byte*)self + 12));
+		sbyte* result = GetStringChars((StdLib.@string*)((byte*)self + 12));
 		return result;
 	}
 
@@ -240,9 +240,9 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void ReleaseNativeString(dq* self)
+	internal static unsafe void ReleaseNativeString(NativeString* self)
 	{
-		DestroyString((StdLib.ae*)((byte*)self + 12));
+		DestroyString((StdLib.@string*)((byte*)self + 12));
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -291,17 +291,17 @@ internal partial class Module1
 	/// Assigns the string, then refreshes the cached header. Reversing the order would cache the
 	/// old length and buffer.
 	/// </summary>
-	internal static unsafe dq* AssignNativeString(dq* self, dq* @string)
+	internal static unsafe NativeString* AssignNativeString(NativeString* self, NativeString* @string)
 	{
-		AssignString((StdLib.ae*)((byte*)self + 12), (StdLib.ae*)((byte*)@string + 12));
-		InitRefCount(self);
-		dq* result = self;
+		AssignString((StdLib.@string*)((byte*)self + 12), (StdLib.@string*)((byte*)@string + 12));
+		UpdateNativeStringHeader(self);
+		NativeString* result = self;
 		return result;
 	}
 
-	internal static unsafe sbyte* GetNativeStringChars(dq* self)
+	internal static unsafe sbyte* GetNativeStringChars(NativeString* self)
 	{
-		sbyte* result = GetStringChars((StdLib.ae*)((byte*)self + 12));
+		sbyte* result = GetStringChars((StdLib.@string*)((byte*)self + 12));
 		return result;
 	}
 
@@ -346,11 +346,11 @@ internal partial class Module1
 	/// including the terminator at +4, and the character pointer at +8. It must run again after
 	/// every change to the string, because the cached pointer and length go stale.
 	/// </summary>
-	internal static unsafe void InitRefCount(dq* self)
+	internal static unsafe void UpdateNativeStringHeader(NativeString* self)
 	{
 		*(int*)self = 1;
-		*(int*)((byte*)self + 4) = (int)GetStringLength((StdLib.ae*)((byte*)self + 12)) + 1;
-		*(sbyte**)((byte*)self + 8) = GetStringChars((StdLib.ae*)((byte*)self + 12));
+		*(int*)((byte*)self + 4) = (int)GetStringLength((StdLib.@string*)((byte*)self + 12)) + 1;
+		*(sbyte**)((byte*)self + 8) = GetStringChars((StdLib.@string*)((byte*)self + 12));
 	}
 
 	internal static unsafe Authoring.BDWriter.Device* PeekPointer(StdLib.dr* self)
@@ -412,9 +412,9 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe StdLib.ae* GetStdStringRef(dq* self)
+	internal static unsafe StdLib.@string* GetStdStringRef(NativeString* self)
 	{
-		StdLib.ae* result = (StdLib.ae*)((byte*)self + 12);
+		StdLib.@string* result = (StdLib.@string*)((byte*)self + 12);
 		return result;
 	}
 
@@ -1042,9 +1042,9 @@ internal partial class Module1
 		ReleaseAsObject3((AS_Object3*)self);
 	}
 
-	internal static unsafe void ReleaseCsString(ej* self)
+	internal static unsafe void ReleaseNativeWideString(NativeWideString* self)
 	{
-		DestroyWideString((StdLib.cs*)((byte*)self + 12));
+		DestroyWideString((StdLib.wstring*)((byte*)self + 12));
 	}
 
 	internal static unsafe AS_HDMV_GStream* InitGStream(AS_HDMV_GStream* self)
@@ -1228,11 +1228,11 @@ internal partial class Module1
 	/// Same order as AssignNativeString: assign first, then rebuild the header from the new
 	/// contents.
 	/// </summary>
-	internal static unsafe ej* AssignWideChars(ej* self, char* @string)
+	internal static unsafe NativeWideString* AssignWideChars(NativeWideString* self, char* @string)
 	{
-		AssignWideString((StdLib.cs*)((byte*)self + 12), @string);
-		InitCsStringLike(self);
-		ej* result = self;
+		AssignWideString((StdLib.wstring*)((byte*)self + 12), @string);
+		UpdateNativeWideStringHeader(self);
+		NativeWideString* result = self;
 		return result;
 	}
 
@@ -1371,9 +1371,9 @@ internal partial class Module1
 		ReleaseContainerAux((StdLib.fm*)self);
 	}
 
-	internal static unsafe StdLib.cs* GetNodeKey(StdLib.fd._Node* _Pnode)
+	internal static unsafe StdLib.wstring* GetNodeKey(StdLib.fd._Node* _Pnode)
 	{
-		StdLib.cs* result = ValueToKey(GetNodeValue(_Pnode));
+		StdLib.wstring* result = ValueToKey(GetNodeValue(_Pnode));
 		return result;
 	}
 
@@ -1384,7 +1384,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe StdLib.ea.iterator* FindMapIterator(StdLib.ea* self, StdLib.ea.iterator* iterator, StdLib.cs* _Keyval)
+	internal static unsafe StdLib.ea.iterator* FindMapIterator(StdLib.ea* self, StdLib.ea.iterator* iterator, StdLib.wstring* _Keyval)
 	{
 		InitMapIterator(iterator, FindLowerBound(self, _Keyval), self);
 		StdLib.ea.iterator* result = iterator;
@@ -1397,21 +1397,21 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool CompareKeys(StdLib.eg* self, StdLib.cs* _Left, StdLib.cs* _Right)
+	internal static unsafe bool CompareKeys(StdLib.eg* self, StdLib.wstring* _Left, StdLib.wstring* _Right)
 	{
 		bool result = WideStringLess(_Left, _Right);
 		return result;
 	}
 
 	/// <summary>
-	/// Same header layout as InitRefCount, for the wide string at +12, with tag 3 at +0. The length
-	/// counts the terminating character.
+	/// Same header layout as UpdateNativeStringHeader, for the wide string at +12, with tag 3 at
+	/// +0. The length counts the terminating character.
 	/// </summary>
-	internal static unsafe void InitCsStringLike(ej* self)
+	internal static unsafe void UpdateNativeWideStringHeader(NativeWideString* self)
 	{
 		*(int*)self = 3;
-		*(int*)((byte*)self + 4) = (int)GetWideStringLength((StdLib.cs*)((byte*)self + 12))+1;
-		*(char**)((byte*)self + 8) = GetWideStringChars((StdLib.cs*)((byte*)self + 12));
+		*(int*)((byte*)self + 4) = (int)GetWideStringLength((StdLib.wstring*)((byte*)self + 12))+1;
+		*(char**)((byte*)self + 8) = GetWideStringChars((StdLib.wstring*)((byte*)self + 12));
 	}
 
 	/// <summary>
@@ -1760,7 +1760,7 @@ internal partial class Module1
 	/// than the key, or the head sentinel when there is none. Callers must compare the key
 	/// themselves to tell a match from a mere bound.
 	/// </summary>
-	internal static unsafe StdLib.fd._Node* FindLowerBound(StdLib.ea* self, StdLib.cs* _Keyval)
+	internal static unsafe StdLib.fd._Node* FindLowerBound(StdLib.ea* self, StdLib.wstring* _Keyval)
 	{
 		StdLib.fd._Node* node = *GetHeadSlot(self);
 		StdLib.fd._Node* bound = *(StdLib.fd._Node**)((byte*)self + 24);
@@ -1787,9 +1787,9 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe StdLib.cs* ValueToKey(StdLib.es* _Val)
+	internal static unsafe StdLib.wstring* ValueToKey(StdLib.es* _Val)
 	{
-		StdLib.cs* result = (StdLib.cs*)_Val;
+		StdLib.wstring* result = (StdLib.wstring*)_Val;
 		return result;
 	}
 

@@ -36,11 +36,11 @@ namespace Authoring
 /// <summary>
 /// Cached header (+0 to +11) in front of a std::string at +12.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct dq { }
+[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct NativeString { }
 
 /// <summary>
 /// Cached header (+0 to +11) in front of a std::wstring at +12.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct ej { }
+[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct NativeWideString { }
 
 internal struct type_info { }

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 namespace StdLib
 {
     // The native STL value types of the 32-bit layout; sizes follow from the offsets Module1 uses.
-    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct ae { }
-    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct cs { }
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct @string { }
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct wstring { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct exception { }
     [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct logic_error { }
     [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct runtime_error { }
