@@ -220,13 +220,13 @@ internal partial class Module1
 		ReleaseMovie(&self->movie);
 	}
 
-	internal static unsafe void ReleaseMovieTitleElement(StdLib.el* self)
+	internal static unsafe void ReleaseMovieTitleElement(StdLib.MovieTitleElement* self)
 	{
 		ReleaseTitle((AS_HDMV_Title*)((byte*)self + 36));
 		ReleaseMovie((AS_HDMV_Movie*)self);
 	}
 
-	internal static unsafe void ConstructMovieTitleElement(StdLib.el* _Ptr, StdLib.el* _Val)
+	internal static unsafe void ConstructMovieTitleElement(StdLib.MovieTitleElement* _Ptr, StdLib.MovieTitleElement* _Val)
 	{
 		InitMovie((AS_HDMV_Movie*)_Ptr);
 		InitTitle((AS_HDMV_Title*)((byte*)_Ptr + 36));
@@ -238,11 +238,11 @@ internal partial class Module1
 		CopyRefPtr(_Ptr, _Val);
 	}
 
-	internal static unsafe void ConstructVectorElements(StdLib.el* _First, uint _Count, StdLib.el* _Val, StdLib.NativeCopyPair* _Al)
+	internal static unsafe void ConstructVectorElements(StdLib.MovieTitleElement* _First, uint _Count, StdLib.MovieTitleElement* _Val, StdLib.NativeCopyPair* _Al)
 	{
 		for (uint index = 0u; index < _Count; index++)
 		{
-			ConstructVectorElement(_Al, (StdLib.el*)((byte*)_First + (int)(index*68u)), _Val);
+			ConstructVectorElement(_Al, (StdLib.MovieTitleElement*)((byte*)_First + (int)(index*68u)), _Val);
 		}
 	}
 
@@ -254,9 +254,9 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe StdLib.el* ConstructVectorCopies(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.NativeCopyPair* _Al)
+	internal static unsafe StdLib.MovieTitleElement* ConstructVectorCopies(StdLib.MovieTitleElement* _First, StdLib.MovieTitleElement* _Last, StdLib.MovieTitleElement* _Dest, StdLib.NativeCopyPair* _Al)
 	{
-		for (; _First != _Last; _First = (StdLib.el*)((byte*)_First + 68), _Dest = (StdLib.el*)((byte*)_Dest + 68))
+		for (; _First != _Last; _First = (StdLib.MovieTitleElement*)((byte*)_First + 68), _Dest = (StdLib.MovieTitleElement*)((byte*)_Dest + 68))
 		{
 			ConstructVectorElement(_Al, _Dest, _First);
 		}
@@ -274,14 +274,14 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal static unsafe StdLib.el* MoveConstructVectorElements(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.NativeCopyPair* _Al)
+	internal static unsafe StdLib.MovieTitleElement* MoveConstructVectorElements(StdLib.MovieTitleElement* _First, StdLib.MovieTitleElement* _Last, StdLib.MovieTitleElement* _Dest, StdLib.NativeCopyPair* _Al)
 	{
 		return ConstructVectorCopies(_First, _Last, _Dest, _Al);
 	}
 
-	internal static unsafe StdLib.el* AllocateVectorStorage(uint _Count, StdLib.el* __unnamed001)
+	internal static unsafe StdLib.MovieTitleElement* AllocateVectorStorage(uint _Count, StdLib.MovieTitleElement* __unnamed001)
 	{
-		return (StdLib.el*)@new(_Count*68u);
+		return (StdLib.MovieTitleElement*)@new(_Count*68u);
 	}
 
 	internal static unsafe StdLib.tr1.ep* AllocateDequeStorage(uint _Count, StdLib.tr1.ep* __unnamed001)

@@ -1240,14 +1240,14 @@ internal partial class Module1
 	/// Elements are 68 bytes wide. The count is (last - first) / 68, using the pointers at +16 and
 	/// +12. Example: a gap of 204 bytes gives 3 elements.
 	/// </summary>
-	internal static unsafe uint GetElementCount(StdLib.ek* self)
+	internal static unsafe uint GetElementCount(StdLib.MovieTitleVector* self)
 	{
 		uint result = (uint)((*(int*)((byte*)self + 16)-*(int*)((byte*)self + 12))/68);
 		return result;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool IsElementListEmpty(StdLib.ek* self)
+	internal static unsafe bool IsElementListEmpty(StdLib.MovieTitleVector* self)
 	{
 		return GetElementCount(self) == 0u;
 	}
@@ -1256,25 +1256,25 @@ internal partial class Module1
 	/// An index at or past the count triggers the runtime's invalid-parameter handler before the
 	/// address is formed.
 	/// </summary>
-	internal static unsafe StdLib.el* GetElementAt(StdLib.ek* self, uint _Pos)
+	internal static unsafe StdLib.MovieTitleElement* GetElementAt(StdLib.MovieTitleVector* self, uint _Pos)
 	{
 		if (_Pos >= GetElementCount(self))
 		{
 			_invalid_parameter_noinfo();
 		}
 
-		StdLib.el* result = (StdLib.el*)(*(byte**)((byte*)self + 12) + (int)(_Pos*68u));
+		StdLib.MovieTitleElement* result = (StdLib.MovieTitleElement*)(*(byte**)((byte*)self + 12) + (int)(_Pos*68u));
 		return result;
 	}
 
-	internal static unsafe StdLib.el* GetElementAtChecked(StdLib.ek* self, uint _Pos)
+	internal static unsafe StdLib.MovieTitleElement* GetElementAtChecked(StdLib.MovieTitleVector* self, uint _Pos)
 	{
 		if (_Pos >= GetElementCount(self))
 		{
 			_invalid_parameter_noinfo();
 		}
 
-		StdLib.el* result = (StdLib.el*)(*(byte**)((byte*)self + 12) + (int)(_Pos*68u));
+		StdLib.MovieTitleElement* result = (StdLib.MovieTitleElement*)(*(byte**)((byte*)self + 12) + (int)(_Pos*68u));
 		return result;
 	}
 
@@ -1418,7 +1418,7 @@ internal partial class Module1
 	/// A null first pointer at +12 means no buffer, which gives 0. Otherwise this measures up to
 	/// the reserved end at +20, not the used end at +16.
 	/// </summary>
-	internal static unsafe uint GetVectorSize(StdLib.ek* self)
+	internal static unsafe uint GetVectorSize(StdLib.MovieTitleVector* self)
 	{
 		int size;
 
@@ -1434,29 +1434,29 @@ internal partial class Module1
 		return (uint)size;
 	}
 
-	internal static unsafe StdLib.fn* GetBeginIterator(StdLib.ek* self, StdLib.fn* iterator)
+	internal static unsafe StdLib.MovieTitleVector.iterator* GetBeginIterator(StdLib.MovieTitleVector* self, StdLib.MovieTitleVector.iterator* iterator)
 	{
-		InitFnIterator(iterator, *(StdLib.el**)((byte*)self + 12), (StdLib._Container_base_aux*)self);
-		StdLib.fn* result = iterator;
+		InitVectorIterator(iterator, *(StdLib.MovieTitleElement**)((byte*)self + 12), (StdLib._Container_base_aux*)self);
+		StdLib.MovieTitleVector.iterator* result = iterator;
 		return result;
 	}
 
-	internal static unsafe StdLib.fn* GetEndIterator(StdLib.ek* self, StdLib.fn* iterator)
+	internal static unsafe StdLib.MovieTitleVector.iterator* GetEndIterator(StdLib.MovieTitleVector* self, StdLib.MovieTitleVector.iterator* iterator)
 	{
-		InitFnIterator(iterator, *(StdLib.el**)((byte*)self + 16), (StdLib._Container_base_aux*)self);
-		StdLib.fn* result = iterator;
+		InitVectorIterator(iterator, *(StdLib.MovieTitleElement**)((byte*)self + 16), (StdLib._Container_base_aux*)self);
+		StdLib.MovieTitleVector.iterator* result = iterator;
 		return result;
 	}
 
-	internal static unsafe StdLib.eb* GetEndIteratorEb(StdLib.ek* self, StdLib.eb* iterator)
+	internal static unsafe StdLib.MovieTitleVector.const_iterator* GetEndConstIterator(StdLib.MovieTitleVector* self, StdLib.MovieTitleVector.const_iterator* iterator)
 	{
-		InitEbIterator(iterator, *(StdLib.el**)((byte*)self + 16), (StdLib._Container_base_aux*)self);
-		StdLib.eb* result = iterator;
+		InitVectorConstIterator(iterator, *(StdLib.MovieTitleElement**)((byte*)self + 16), (StdLib._Container_base_aux*)self);
+		StdLib.MovieTitleVector.const_iterator* result = iterator;
 		return result;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool ReserveVector(StdLib.ek* self, uint _Capacity)
+	internal static unsafe bool ReserveVector(StdLib.MovieTitleVector* self, uint _Capacity)
 	{
 		*(int*)((byte*)self + 12) = 0;
 		*(int*)((byte*)self + 16) = 0;
@@ -1473,7 +1473,7 @@ internal partial class Module1
 		}
 		else
 		{
-			*(StdLib.el**)((byte*)self + 12) = AllocateVectorRange((StdLib.NativeCopyPair*)((byte*)self + 8), _Capacity);
+			*(StdLib.MovieTitleElement**)((byte*)self + 12) = AllocateVectorRange((StdLib.NativeCopyPair*)((byte*)self + 8), _Capacity);
 			*(int*)((byte*)self + 16) = *(int*)((byte*)self + 12);
 			*(int*)((byte*)self + 20) = *(int*)((byte*)self + 12)+(int)_Capacity*68;
 		}
@@ -1485,12 +1485,12 @@ internal partial class Module1
 	/// Elements are destroyed before their storage is freed. The three pointers are then zeroed
 	/// whether or not a buffer existed, so the call is safe on an empty vector.
 	/// </summary>
-	internal static unsafe void ClearVector(StdLib.ek* self)
+	internal static unsafe void ClearVector(StdLib.MovieTitleVector* self)
 	{
 		if (*(int*)((byte*)self + 12) != 0)
 		{
-			DestroyVectorRange(self, *(StdLib.el**)((byte*)self + 12), *(StdLib.el**)((byte*)self + 16));
-			FreeVectorRange((StdLib.NativeCopyPair*)((byte*)self + 8), *(StdLib.el**)((byte*)self + 12), (uint)((*(int*)((byte*)self + 20)-*(int*)((byte*)self + 12))/68));
+			DestroyVectorRange(self, *(StdLib.MovieTitleElement**)((byte*)self + 12), *(StdLib.MovieTitleElement**)((byte*)self + 16));
+			FreeVectorRange((StdLib.NativeCopyPair*)((byte*)self + 8), *(StdLib.MovieTitleElement**)((byte*)self + 12), (uint)((*(int*)((byte*)self + 20)-*(int*)((byte*)self + 12))/68));
 		}
 
 		*(int*)((byte*)self + 12) = 0;
@@ -1498,10 +1498,10 @@ internal partial class Module1
 		*(int*)((byte*)self + 20) = 0;
 	}
 
-	internal static unsafe StdLib.el* FillVectorRange(StdLib.ek* self, StdLib.el* _Ptr, uint _Count, StdLib.el* _Val)
+	internal static unsafe StdLib.MovieTitleElement* FillVectorRange(StdLib.MovieTitleVector* self, StdLib.MovieTitleElement* _Ptr, uint _Count, StdLib.MovieTitleElement* _Val)
 	{
 		ConstructVectorElements(_Ptr, _Count, _Val, (StdLib.NativeCopyPair*)((byte*)self + 8));
-		StdLib.el* result = (StdLib.el*)((byte*)_Ptr + (int)(_Count*68u));
+		StdLib.MovieTitleElement* result = (StdLib.MovieTitleElement*)((byte*)_Ptr + (int)(_Count*68u));
 		return result;
 	}
 
@@ -1657,9 +1657,9 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe StdLib.el* DerefFnIterator(StdLib.fn* self)
+	internal static unsafe StdLib.MovieTitleElement* DerefVectorIterator(StdLib.MovieTitleVector.iterator* self)
 	{
-		StdLib.el* result = DerefEbIterator((StdLib.eb*)self);
+		StdLib.MovieTitleElement* result = DerefVectorConstIterator((StdLib.MovieTitleVector.const_iterator*)self);
 		return result;
 	}
 
@@ -1667,7 +1667,7 @@ internal partial class Module1
 	/// Refuses an iterator with no container, or one at or past the container's used end (+16). A
 	/// past-the-end iterator can therefore never be dereferenced.
 	/// </summary>
-	internal static unsafe StdLib.el* DerefEbIterator(StdLib.eb* self)
+	internal static unsafe StdLib.MovieTitleElement* DerefVectorConstIterator(StdLib.MovieTitleVector.const_iterator* self)
 	{
 		if (!IteratorIsValid((StdLib._Iterator_base_aux*)self))
 		{
@@ -1679,7 +1679,7 @@ internal partial class Module1
 			_invalid_parameter_noinfo();
 		}
 
-		StdLib.el* result = *(StdLib.el**)((byte*)self + 4);
+		StdLib.MovieTitleElement* result = *(StdLib.MovieTitleElement**)((byte*)self + 4);
 		return result;
 	}
 
@@ -1814,25 +1814,25 @@ internal partial class Module1
 		NoOpReleaseNodePtr(_Ptr);
 	}
 
-	internal static unsafe uint GetVectorCapacity(StdLib.ek* self)
+	internal static unsafe uint GetVectorCapacity(StdLib.MovieTitleVector* self)
 	{
 		uint result = GetVectorMaxCount((StdLib.NativeCopyPair*)((byte*)self + 8));
 		return result;
 	}
 
-	internal static unsafe void DestroyVectorRange(StdLib.ek* self, StdLib.el* _First, StdLib.el* _Last)
+	internal static unsafe void DestroyVectorRange(StdLib.MovieTitleVector* self, StdLib.MovieTitleElement* _First, StdLib.MovieTitleElement* _Last)
 	{
 		DestroyVectorElements(_First, _Last, (StdLib.NativeCopyPair*)((byte*)self + 8), default(StdLib._Nonscalar_ptr_iterator_tag));
 	}
 
-	internal static unsafe void FreeVectorRange(StdLib.NativeCopyPair* self, StdLib.el* _Ptr, uint __unnamed001)
+	internal static unsafe void FreeVectorRange(StdLib.NativeCopyPair* self, StdLib.MovieTitleElement* _Ptr, uint __unnamed001)
 	{
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe StdLib.el* AllocateVectorRange(StdLib.NativeCopyPair* self, uint _Count)
+	internal static unsafe StdLib.MovieTitleElement* AllocateVectorRange(StdLib.NativeCopyPair* self, uint _Count)
 	{
-		StdLib.el* result = AllocateVectorStorage(_Count, (StdLib.el*)null);
+		StdLib.MovieTitleElement* result = AllocateVectorStorage(_Count, (StdLib.MovieTitleElement*)null);
 		return result;
 	}
 
@@ -1924,9 +1924,9 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe StdLib.fn* InitFnIterator(StdLib.fn* self, StdLib.el* _Ptr, StdLib._Container_base_aux* _Pvector)
+	internal static unsafe StdLib.MovieTitleVector.iterator* InitVectorIterator(StdLib.MovieTitleVector.iterator* self, StdLib.MovieTitleElement* _Ptr, StdLib._Container_base_aux* _Pvector)
 	{
-		InitEbIterator((StdLib.eb*)self, _Ptr, _Pvector);
+		InitVectorConstIterator((StdLib.MovieTitleVector.const_iterator*)self, _Ptr, _Pvector);
 		return self;
 	}
 
@@ -1934,7 +1934,7 @@ internal partial class Module1
 	/// The pointer must lie within [first, last] of the container. End itself is allowed, so
 	/// GetEndIterator can build an end iterator.
 	/// </summary>
-	internal static unsafe StdLib.eb* InitEbIterator(StdLib.eb* self, StdLib.el* _Ptr, StdLib._Container_base_aux* _Pvector)
+	internal static unsafe StdLib.MovieTitleVector.const_iterator* InitVectorConstIterator(StdLib.MovieTitleVector.const_iterator* self, StdLib.MovieTitleElement* _Ptr, StdLib._Container_base_aux* _Pvector)
 	{
 		ResetFxIterator((StdLib.fx*)self);
 
@@ -1946,23 +1946,23 @@ internal partial class Module1
 		}
 
 		SetIteratorContainer((StdLib._Iterator_base_aux*)self, _Pvector);
-		*(StdLib.el**)((byte*)self + 4) = _Ptr;
+		*(StdLib.MovieTitleElement**)((byte*)self + 4) = _Ptr;
 		return self;
 	}
 
 	/// <summary>
 	/// The offset is negated before the checked move, so a positive value moves backwards.
 	/// </summary>
-	internal static unsafe StdLib.eb* OffsetEbIterator(StdLib.eb* self, int _Off)
+	internal static unsafe StdLib.MovieTitleVector.const_iterator* OffsetVectorConstIterator(StdLib.MovieTitleVector.const_iterator* self, int _Off)
 	{
-		StdLib.eb* result = OffsetEbIteratorChecked(self, -_Off);
+		StdLib.MovieTitleVector.const_iterator* result = OffsetVectorConstIteratorChecked(self, -_Off);
 		return result;
 	}
 
 	/// <summary>
 	/// Both iterators must share a container. The byte gap is divided by the 68-byte element size.
 	/// </summary>
-	internal static unsafe int DistanceEbIterator(StdLib.eb* self, StdLib.eb* _Right)
+	internal static unsafe int DistanceVectorConstIterator(StdLib.MovieTitleVector.const_iterator* self, StdLib.MovieTitleVector.const_iterator* _Right)
 	{
 		if (!IteratorIsValid((StdLib._Iterator_base_aux*)self) || !IteratorEquals((StdLib._Iterator_base_aux*)self, (StdLib._Iterator_base_aux*)_Right))
 		{
@@ -2279,9 +2279,9 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe StdLib.fn* OffsetFnIterator(StdLib.fn* self, int _Off)
+	internal static unsafe StdLib.MovieTitleVector.iterator* OffsetVectorIterator(StdLib.MovieTitleVector.iterator* self, int _Off)
 	{
-		OffsetEbIteratorChecked((StdLib.eb*)self, _Off);
+		OffsetVectorConstIteratorChecked((StdLib.MovieTitleVector.const_iterator*)self, _Off);
 		return self;
 	}
 
@@ -2289,7 +2289,7 @@ internal partial class Module1
 	/// The new position must stay within [first, last] of the container. Each step is 68 bytes, so
 	/// an offset of 2 moves 136 bytes.
 	/// </summary>
-	internal static unsafe StdLib.eb* OffsetEbIteratorChecked(StdLib.eb* self, int _Off)
+	internal static unsafe StdLib.MovieTitleVector.const_iterator* OffsetVectorConstIteratorChecked(StdLib.MovieTitleVector.const_iterator* self, int _Off)
 	{
 		if (!IteratorIsValid((StdLib._Iterator_base_aux*)self))
 		{
@@ -2396,7 +2396,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same bounds rule as OffsetEbIteratorChecked, with 8-byte steps.
+	/// Same bounds rule as OffsetVectorConstIteratorChecked, with 8-byte steps.
 	/// </summary>
 	internal static unsafe StdLib.ec* OffsetEcIterator(StdLib.ec* self, int _Off)
 	{
@@ -2430,9 +2430,9 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe StdLib.el* InsertVectorElements(StdLib.ek* self, StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Ptr)
+	internal static unsafe StdLib.MovieTitleElement* InsertVectorElements(StdLib.MovieTitleVector* self, StdLib.MovieTitleElement* _First, StdLib.MovieTitleElement* _Last, StdLib.MovieTitleElement* _Ptr)
 	{
-		StdLib.el* result = ConstructVectorCopies(_First, _Last, _Ptr, (StdLib.NativeCopyPair*)((byte*)self + 8));
+		StdLib.MovieTitleElement* result = ConstructVectorCopies(_First, _Last, _Ptr, (StdLib.NativeCopyPair*)((byte*)self + 8));
 		return result;
 	}
 
@@ -2510,7 +2510,7 @@ internal partial class Module1
 		ReleaseMapValue((StdLib.es*)((byte*)self + 12));
 	}
 
-	internal static unsafe StdLib._Nonscalar_ptr_iterator_tag GetVectorPtrCategory(StdLib.el** first, StdLib.el** last)
+	internal static unsafe StdLib._Nonscalar_ptr_iterator_tag GetVectorPtrCategory(StdLib.MovieTitleElement** first, StdLib.MovieTitleElement** last)
 	{
 		return default(StdLib._Nonscalar_ptr_iterator_tag);
 	}
@@ -2523,34 +2523,34 @@ internal partial class Module1
 	/// <summary>
 	/// Walks in 68-byte strides, so `_Last` must be reachable from `_First` by whole elements.
 	/// </summary>
-	internal static unsafe void DestroyVectorElements(StdLib.el* _First, StdLib.el* _Last, StdLib.NativeCopyPair* _Al, StdLib._Nonscalar_ptr_iterator_tag __unnamed003)
+	internal static unsafe void DestroyVectorElements(StdLib.MovieTitleElement* _First, StdLib.MovieTitleElement* _Last, StdLib.NativeCopyPair* _Al, StdLib._Nonscalar_ptr_iterator_tag __unnamed003)
 	{
-		for (; _First != _Last; _First = (StdLib.el*)((byte*)_First + 68))
+		for (; _First != _Last; _First = (StdLib.MovieTitleElement*)((byte*)_First + 68))
 		{
 			DestroyVectorElement(_Al, _First);
 		}
 	}
 
-	internal static unsafe StdLib.el* UncheckedVectorBase(StdLib.el** _It)
+	internal static unsafe StdLib.MovieTitleElement* UncheckedVectorBase(StdLib.MovieTitleElement** _It)
 	{
-		StdLib.el* result = UncheckedVectorBase(_It, default(StdLib._Unchanged_checked_iterator_base_type_tag));
+		StdLib.MovieTitleElement* result = UncheckedVectorBase(_It, default(StdLib._Unchanged_checked_iterator_base_type_tag));
 		return result;
 	}
 
-	internal static unsafe void FillVectorElements(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Val)
+	internal static unsafe void FillVectorElements(StdLib.MovieTitleElement* _First, StdLib.MovieTitleElement* _Last, StdLib.MovieTitleElement* _Val)
 	{
-		for (; _First != _Last; _First = (StdLib.el*)((byte*)_First + 68))
+		for (; _First != _Last; _First = (StdLib.MovieTitleElement*)((byte*)_First + 68))
 		{
 			AssignMovieTitleElement(_First, _Val);
 		}
 	}
 
-	internal static unsafe StdLib.random_access_iterator_tag* GetVectorIteratorCategory(StdLib.random_access_iterator_tag* self, StdLib.el** first, StdLib.el** last)
+	internal static unsafe StdLib.random_access_iterator_tag* GetVectorIteratorCategory(StdLib.random_access_iterator_tag* self, StdLib.MovieTitleElement** first, StdLib.MovieTitleElement** last)
 	{
 		return self;
 	}
 
-	internal static unsafe StdLib._Undefined_move_tag GetVectorMoveCategory(StdLib.el** self)
+	internal static unsafe StdLib._Undefined_move_tag GetVectorMoveCategory(StdLib.MovieTitleElement** self)
 	{
 		return default(StdLib._Undefined_move_tag);
 	}
@@ -2604,7 +2604,7 @@ internal partial class Module1
 	/// Each 68-byte vector element holds a movie at +0 and a title at +36, and the two are copied
 	/// separately.
 	/// </summary>
-	internal static unsafe StdLib.el* AssignMovieTitleElement(StdLib.el* self, StdLib.el* other)
+	internal static unsafe StdLib.MovieTitleElement* AssignMovieTitleElement(StdLib.MovieTitleElement* self, StdLib.MovieTitleElement* other)
 	{
 		AssignMovieObject((AS_HDMV_Movie*)self, (AS_HDMV_Movie*)other);
 		AssignTitleObject((AS_HDMV_Title*)((byte*)self + 36), (AS_HDMV_Title*)((byte*)other + 36));
@@ -2648,12 +2648,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void ConstructVectorElement(StdLib.NativeCopyPair* self, StdLib.el* _Ptr, StdLib.el* _Val)
+	internal static unsafe void ConstructVectorElement(StdLib.NativeCopyPair* self, StdLib.MovieTitleElement* _Ptr, StdLib.MovieTitleElement* _Val)
 	{
 		ConstructMovieTitleElement(_Ptr, _Val);
 	}
 
-	internal static unsafe void DestroyVectorElement(StdLib.NativeCopyPair* self, StdLib.el* _Ptr)
+	internal static unsafe void DestroyVectorElement(StdLib.NativeCopyPair* self, StdLib.MovieTitleElement* _Ptr)
 	{
 		ReleaseVectorElement(_Ptr);
 	}
@@ -2693,15 +2693,15 @@ internal partial class Module1
 		NoOpRelease((void*)_Px, (void*)_Rx);
 	}
 
-	internal static unsafe StdLib.el* MoveVectorElements(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.NativeCopyPair* _Al, StdLib._Undefined_move_tag __unnamed004, StdLib._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe StdLib.MovieTitleElement* MoveVectorElements(StdLib.MovieTitleElement* _First, StdLib.MovieTitleElement* _Last, StdLib.MovieTitleElement* _Dest, StdLib.NativeCopyPair* _Al, StdLib._Undefined_move_tag __unnamed004, StdLib._Range_checked_iterator_tag __unnamed005)
 	{
-		StdLib.el* result = MoveConstructVectorElements(_First, _Last, _Dest, _Al);
+		StdLib.MovieTitleElement* result = MoveConstructVectorElements(_First, _Last, _Dest, _Al);
 		return result;
 	}
 
-	internal static unsafe StdLib.el* UncheckedVectorBase(StdLib.el** _It, StdLib._Unchanged_checked_iterator_base_type_tag __unnamed001)
+	internal static unsafe StdLib.MovieTitleElement* UncheckedVectorBase(StdLib.MovieTitleElement** _It, StdLib._Unchanged_checked_iterator_base_type_tag __unnamed001)
 	{
-		StdLib.el* result = *_It;
+		StdLib.MovieTitleElement* result = *_It;
 		return result;
 	}
 
@@ -2727,7 +2727,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal static unsafe void ReleaseVectorElement(StdLib.el* _Ptr)
+	internal static unsafe void ReleaseVectorElement(StdLib.MovieTitleElement* _Ptr)
 	{
 		DestroyVectorElementAndFree(_Ptr, 0u);
 	}
@@ -2737,7 +2737,7 @@ internal partial class Module1
 		DestroyDequeElementAndFree(_Ptr, 0u);
 	}
 
-	internal static unsafe void* DestroyVectorElementAndFree(StdLib.el* self, uint flags)
+	internal static unsafe void* DestroyVectorElementAndFree(StdLib.MovieTitleElement* self, uint flags)
 	{
 		ReleaseMovieTitleElement(self);
 
@@ -2767,12 +2767,12 @@ internal partial class Module1
 	/// Copies from the back, so an overlapping range that shifts right is not overwritten before it
 	/// is read.
 	/// </summary>
-	internal static unsafe StdLib.el* MoveBackVectorElements(StdLib.el* _First, StdLib.el* _Last, StdLib.el* _Dest, StdLib.forward_iterator_tag __unnamed003, StdLib._Nonscalar_ptr_iterator_tag __unnamed004, StdLib._Range_checked_iterator_tag __unnamed005)
+	internal static unsafe StdLib.MovieTitleElement* MoveBackVectorElements(StdLib.MovieTitleElement* _First, StdLib.MovieTitleElement* _Last, StdLib.MovieTitleElement* _Dest, StdLib.forward_iterator_tag __unnamed003, StdLib._Nonscalar_ptr_iterator_tag __unnamed004, StdLib._Range_checked_iterator_tag __unnamed005)
 	{
 		while (_First != _Last)
 		{
-			_Last = (StdLib.el*)((byte*)_Last-68);
-			_Dest = (StdLib.el*)((byte*)_Dest-68);
+			_Last = (StdLib.MovieTitleElement*)((byte*)_Last-68);
+			_Dest = (StdLib.MovieTitleElement*)((byte*)_Dest-68);
 			AssignMovieTitleElement(_Dest, _Last);
 		}
 

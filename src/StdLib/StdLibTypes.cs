@@ -20,12 +20,19 @@ namespace StdLib
         [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct const_iterator { }
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct eb { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct ec { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct eg { }
     [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct ei { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct ek { }
-    [StructLayout(LayoutKind.Sequential, Size = 68)] internal struct el { }
+
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    internal struct MovieTitleVector
+    {
+        [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct iterator { }
+        [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct const_iterator { }
+    }
+
+    [StructLayout(LayoutKind.Sequential, Size = 68)] internal struct MovieTitleElement { }
+
     [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct er { }
     [StructLayout(LayoutKind.Sequential, Size = 316)] internal struct es { }
     [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct et { }
@@ -41,7 +48,6 @@ namespace StdLib
 
     [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct fe { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct fm { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct fn { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct fo { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct fq { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct fr { }

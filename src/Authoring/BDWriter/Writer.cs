@@ -205,7 +205,7 @@ namespace Authoring.BDWriter {
         /// One movie (one title) of the streams; a movie that fails is not kept.
         /// </summary>
         internal unsafe bool add (IEnumerable<string> streams) {
-            var movie = (StdLib.el*)Module1.@new(68u);
+            var movie = (StdLib.MovieTitleElement*)Module1.@new(68u);
             var title = (AS_HDMV_Title*)((byte*)movie + 36);
             Module1.InitMovie((AS_HDMV_Movie*)movie);
             Module1.InitTitle(title);
@@ -374,7 +374,7 @@ namespace Authoring.BDWriter {
         /// </summary>
         unsafe void freeResource () {
             foreach (var movie in movies)
-                Module1.DestroyVectorElementAndFree((StdLib.el*)movie, 1u);
+                Module1.DestroyVectorElementAndFree((StdLib.MovieTitleElement*)movie, 1u);
             movies.Clear();
             foreach (var menu in menus)
                 Module1.DestroyMenu((d.Menu*)menu, 1u);
