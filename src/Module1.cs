@@ -1728,7 +1728,7 @@ internal partial class Module1
 
 	internal static unsafe StdLib.ea.iterator* BeginMapIteratorAlt(StdLib.ea* self, StdLib.ea.iterator* iterator)
 	{
-		InitMapIterator(iterator, *GetLeftSlot(self), self);
+		InitMapIterator(iterator, *GetLeftmostSlot(self), self);
 		StdLib.ea.iterator* result = iterator;
 		return result;
 	}
@@ -1748,9 +1748,9 @@ internal partial class Module1
 	{
 		*(StdLib.fd._Node**)((byte*)self + 24) = CreateHeadNode(self);
 		*GetNodeIsNilFlag(*(StdLib.fd._Node**)((byte*)self + 24)) = 1;
-		*GetHeadSlot(self) = *(StdLib.fd._Node**)((byte*)self + 24);
-		*GetLeftSlot(self) = *(StdLib.fd._Node**)((byte*)self + 24);
 		*GetRootSlot(self) = *(StdLib.fd._Node**)((byte*)self + 24);
+		*GetLeftmostSlot(self) = *(StdLib.fd._Node**)((byte*)self + 24);
+		*GetRightmostSlot(self) = *(StdLib.fd._Node**)((byte*)self + 24);
 		*(int*)((byte*)self + 28) = 0;
 	}
 
@@ -1762,7 +1762,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe StdLib.fd._Node* FindLowerBound(StdLib.ea* self, StdLib.wstring* _Keyval)
 	{
-		StdLib.fd._Node* node = *GetHeadSlot(self);
+		StdLib.fd._Node* node = *GetRootSlot(self);
 		StdLib.fd._Node* bound = *(StdLib.fd._Node**)((byte*)self + 24);
 
 		while (*GetNodeIsNilFlag(node) == 0)
@@ -1781,7 +1781,7 @@ internal partial class Module1
 		return bound;
 	}
 
-	internal static unsafe StdLib.fd._Node** GetRootSlot(StdLib.ea* self)
+	internal static unsafe StdLib.fd._Node** GetRightmostSlot(StdLib.ea* self)
 	{
 		StdLib.fd._Node** result = GetNodeRight(*(StdLib.fd._Node**)((byte*)self + 24));
 		return result;
@@ -2049,14 +2049,14 @@ internal partial class Module1
 	internal static unsafe void ClearMap(StdLib.ea* self)
 	{
 		StdLib.fd._Node* head = *(StdLib.fd._Node**)((byte*)self + 24);
-		DestroyMapTree(self, *GetHeadSlot(self));
-		*GetHeadSlot(self) = head;
-		*(int*)((byte*)self + 28) = 0;
-		*GetLeftSlot(self) = head;
+		DestroyMapTree(self, *GetRootSlot(self));
 		*GetRootSlot(self) = head;
+		*(int*)((byte*)self + 28) = 0;
+		*GetLeftmostSlot(self) = head;
+		*GetRightmostSlot(self) = head;
 	}
 
-	internal static unsafe StdLib.fd._Node** GetLeftSlot(StdLib.ea* self)
+	internal static unsafe StdLib.fd._Node** GetLeftmostSlot(StdLib.ea* self)
 	{
 		StdLib.fd._Node** result = GetNodeLeft(*(StdLib.fd._Node**)((byte*)self + 24));
 		return result;
@@ -2066,7 +2066,7 @@ internal partial class Module1
 	/// Rotates the right child up into the node's place, moves that child's left subtree across,
 	/// and fixes the parent or root link.
 	/// </summary>
-	internal static unsafe void EraseNodeByLeft(StdLib.ea* self, StdLib.fd._Node* _Wherenode)
+	internal static unsafe void RotateLeft(StdLib.ea* self, StdLib.fd._Node* _Wherenode)
 	{
 		StdLib.fd._Node* pivot = *GetNodeRight(_Wherenode);
 		*GetNodeRight(_Wherenode) = *GetNodeLeft(pivot);
@@ -2078,9 +2078,9 @@ internal partial class Module1
 
 		*GetNodeParent(pivot) = *GetNodeParent(_Wherenode);
 
-		if (_Wherenode == *GetHeadSlot(self))
+		if (_Wherenode == *GetRootSlot(self))
 		{
-			*GetHeadSlot(self) = pivot;
+			*GetRootSlot(self) = pivot;
 		}
 		else if (_Wherenode == *GetNodeLeft(*GetNodeParent(_Wherenode)))
 		{
@@ -2095,16 +2095,16 @@ internal partial class Module1
 		*GetNodeParent(_Wherenode) = pivot;
 	}
 
-	internal static unsafe StdLib.fd._Node** GetHeadSlot(StdLib.ea* self)
+	internal static unsafe StdLib.fd._Node** GetRootSlot(StdLib.ea* self)
 	{
 		StdLib.fd._Node** result = GetNodeParent(*(StdLib.fd._Node**)((byte*)self + 24));
 		return result;
 	}
 
 	/// <summary>
-	/// Mirror of EraseNodeByLeft: rotates the left child up into the node's place.
+	/// Mirror of RotateLeft: rotates the left child up into the node's place.
 	/// </summary>
-	internal static unsafe void EraseNodeByRight(StdLib.ea* self, StdLib.fd._Node* _Wherenode)
+	internal static unsafe void RotateRight(StdLib.ea* self, StdLib.fd._Node* _Wherenode)
 	{
 		StdLib.fd._Node* pivot = *GetNodeLeft(_Wherenode);
 		*GetNodeLeft(_Wherenode) = *GetNodeRight(pivot);
@@ -2116,9 +2116,9 @@ internal partial class Module1
 
 		*GetNodeParent(pivot) = *GetNodeParent(_Wherenode);
 
-		if (_Wherenode == *GetHeadSlot(self))
+		if (_Wherenode == *GetRootSlot(self))
 		{
-			*GetHeadSlot(self) = pivot;
+			*GetRootSlot(self) = pivot;
 		}
 		else if (_Wherenode == *GetNodeRight(*GetNodeParent(_Wherenode)))
 		{
@@ -2209,7 +2209,7 @@ internal partial class Module1
 		}
 		else if (*GetNodeIsNilFlag(*GetNodeLeft(*node)) == 0)
 		{
-			*node = GetMinNode(*GetNodeLeft(*node));
+			*node = GetMaxNode(*GetNodeLeft(*node));
 		}
 		else
 		{
@@ -2257,7 +2257,7 @@ internal partial class Module1
 		}
 		else if (*GetNodeIsNilFlag(*GetNodeRight(*node)) == 0)
 		{
-			*node = GetMaxNode(*GetNodeRight(*node));
+			*node = GetMinNode(*GetNodeRight(*node));
 		}
 		else
 		{
@@ -2353,7 +2353,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe StdLib.fd._Node* GetMinNode(StdLib.fd._Node* _Pnode)
+	internal static unsafe StdLib.fd._Node* GetMaxNode(StdLib.fd._Node* _Pnode)
 	{
 		while (*GetNodeIsNilFlag(*GetNodeRight(_Pnode)) == 0)
 		{
@@ -2363,7 +2363,7 @@ internal partial class Module1
 		return _Pnode;
 	}
 
-	internal static unsafe StdLib.fd._Node* GetMaxNode(StdLib.fd._Node* _Pnode)
+	internal static unsafe StdLib.fd._Node* GetMinNode(StdLib.fd._Node* _Pnode)
 	{
 		while (*GetNodeIsNilFlag(*GetNodeLeft(_Pnode)) == 0)
 		{
