@@ -305,7 +305,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe StdLib.dr* InitSmartPointer(StdLib.dr* self, Authoring.BDWriter.Device* _Ptr)
+	internal static unsafe StdLib.DeviceAutoPtr* InitSmartPointer(StdLib.DeviceAutoPtr* self, Authoring.BDWriter.Device* _Ptr)
 	{
 		*(Authoring.BDWriter.Device**)self = _Ptr;
 		return self;
@@ -314,7 +314,7 @@ internal partial class Module1
 	/// <summary>
 	/// An empty slot is skipped. Otherwise the device is destroyed and freed with flag 1.
 	/// </summary>
-	internal static unsafe void ResetSmartPointer(StdLib.dr* self)
+	internal static unsafe void ResetSmartPointer(StdLib.DeviceAutoPtr* self)
 	{
 		Authoring.BDWriter.Device* device = *(Authoring.BDWriter.Device**)self;
 
@@ -324,7 +324,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe Authoring.BDWriter.Device* GetPointee(StdLib.dr* self)
+	internal static unsafe Authoring.BDWriter.Device* GetPointee(StdLib.DeviceAutoPtr* self)
 	{
 		Authoring.BDWriter.Device* result = PeekPointer(self);
 		return result;
@@ -334,7 +334,7 @@ internal partial class Module1
 	/// Hands the device back and clears the slot, so a later ResetSmartPointer will not delete it.
 	/// From then on the caller owns the device.
 	/// </summary>
-	internal static unsafe Authoring.BDWriter.Device* ReleaseOwnership(StdLib.dr* self)
+	internal static unsafe Authoring.BDWriter.Device* ReleaseOwnership(StdLib.DeviceAutoPtr* self)
 	{
 		Authoring.BDWriter.Device* result = *(Authoring.BDWriter.Device**)self;
 		*(Authoring.BDWriter.Device**)self = null;
@@ -353,7 +353,7 @@ internal partial class Module1
 		*(sbyte**)((byte*)self + 8) = GetStringChars((StdLib.@string*)((byte*)self + 12));
 	}
 
-	internal static unsafe Authoring.BDWriter.Device* PeekPointer(StdLib.dr* self)
+	internal static unsafe Authoring.BDWriter.Device* PeekPointer(StdLib.DeviceAutoPtr* self)
 	{
 		Authoring.BDWriter.Device* result = *(Authoring.BDWriter.Device**)self;
 		return result;

@@ -11,7 +11,7 @@ namespace StdLib
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _Container_base_aux { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _Aux_cont { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _Iterator_base_aux { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct dr { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct DeviceAutoPtr { }
 
     [StructLayout(LayoutKind.Sequential, Size = 32)]
     internal struct ea
