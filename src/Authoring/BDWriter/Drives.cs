@@ -38,8 +38,7 @@ namespace Authoring.BDWriter
         public override string ToString()
         {
             // Two spaces separate the fields, so "E:" and "BD-RE" give "E:  BD-RE".
-            string ret = string.Format("{0}  {1}", name, product);
-            return ret;
+            return string.Format("{0}  {1}", name, product);
         }
     }
 
@@ -66,24 +65,18 @@ namespace Authoring.BDWriter
         {
             get
             {
-                List<IDrive> pObjects = null;
-                pObjects = new List<IDrive>();
-                System.Collections.Generic.IEnumerable<Authoring.DiscCreator.IDrive> ret;
-                System.Collections.Generic.List<Drive>.Enumerator enumerator = Authoring.BDWriter.Drives.getBD().GetEnumerator();
-                while (enumerator.MoveNext())
+                List<IDrive> drives = new List<IDrive>();
+                foreach (Drive drive in Authoring.BDWriter.Drives.getBD())
                 {
-                    Drive drive = enumerator.Current;
-                    pObjects.Add(new DriveProxy(drive, Target.ENT_TARGET_BD));
+                    drives.Add(new DriveProxy(drive, Target.ENT_TARGET_BD));
                 }
-                ret = pObjects;
-                return ret;
+                return drives;
             }
         }
 
         public ICreator createCreator()
         {
-            ICreator ret = new CreatorProxy(Writer.Type.BDMV);
-            return ret;
+            return new CreatorProxy(Writer.Type.BDMV);
         }
     }
 
@@ -107,24 +100,18 @@ namespace Authoring.BDWriter
         {
             get
             {
-                List<IDrive> pObjects = null;
-                pObjects = new List<IDrive>();
-                System.Collections.Generic.IEnumerable<Authoring.DiscCreator.IDrive> ret;
-                System.Collections.Generic.List<Drive>.Enumerator enumerator = Authoring.BDWriter.Drives.getDVD().GetEnumerator();
-                while (enumerator.MoveNext())
+                List<IDrive> drives = new List<IDrive>();
+                foreach (Drive drive in Authoring.BDWriter.Drives.getDVD())
                 {
-                    Drive drive = enumerator.Current;
-                    pObjects.Add(new DriveProxy(drive, Target.ENT_TARGET_DVD));
+                    drives.Add(new DriveProxy(drive, Target.ENT_TARGET_DVD));
                 }
-                ret = pObjects;
-                return ret;
+                return drives;
             }
         }
 
         public ICreator createCreator()
         {
-            ICreator ret = new CreatorProxy(Writer.Type.AVCHD);
-            return ret;
+            return new CreatorProxy(Writer.Type.AVCHD);
         }
     }
 
@@ -149,56 +136,40 @@ namespace Authoring.BDWriter
         {
             get
             {
-                DeviceError error = null;
-
-                MediaWriteProtected error3 = null;
-                MediaIncompatible error2 = null;
-                MediaNotPresent error4 = null;
-                TrayOpen error5 = null;
-
-                IDriveLock ret;
-
                 // Subclasses must be caught before DeviceError, or they would all fall into the
                 // DEFAULT code.
                 try             
                 {
-                    ret = new DriveLockProxy(drive, target);
+                    return new DriveLockProxy(drive, target);
                 }
 
                 catch (MediaWriteProtected e)
                 {
-                    error3 = e;
-                    throw new DriveLockException(DriveLockException.Code.WRITE_PROTECTED, error3);
+                    throw new DriveLockException(DriveLockException.Code.WRITE_PROTECTED, e);
                 }
 
                 catch (MediaIncompatible e)
                 {
-                    error2 = e;
-                    throw new DriveLockException(DriveLockException.Code.MEDIA_INCOMPATIBLE, error2);
+                    throw new DriveLockException(DriveLockException.Code.MEDIA_INCOMPATIBLE, e);
                 }
 
                 catch (MediaNotPresent e)
                 {
-                    error4 = e;
-                    throw new DriveLockException(DriveLockException.Code.MEDIA_NOT_PRESENT, error4);
+                    throw new DriveLockException(DriveLockException.Code.MEDIA_NOT_PRESENT, e);
                 }
 
                 catch (TrayOpen e)
                 {
                     // An open tray is reported as a general media error, not as missing media.
-                    error5 = e;
-                    throw new DriveLockException(DriveLockException.Code.MEDIA_ERROR, error5);
+                    throw new DriveLockException(DriveLockException.Code.MEDIA_ERROR, e);
                 }
 
                 catch (DeviceError e)
                 {
                     // Any other device fault becomes DEFAULT; other exception types pass through
                     // unchanged.
-                    error = e;
-                    throw new DriveLockException(DriveLockException.Code.DEFAULT, error);
+                    throw new DriveLockException(DriveLockException.Code.DEFAULT, e);
                 }
-
-                return ret;
             }
         }
 
@@ -209,19 +180,13 @@ namespace Authoring.BDWriter
         {
             get
             {
-                System.Nullable<ulong> ret;
-                Drive current = this.drive;
-                ret = current.MediaCapacity;
-                return ret;
+                return drive.MediaCapacity;
             }
         }
 
         public sealed override string ToString()
         {
-            string ret;
-            Drive current = this.drive;
-            ret = current.ToString();
-            return ret;
+            return drive.ToString();
         }
     }
 
