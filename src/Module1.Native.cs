@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// The members Module1 calls that the decompiled file does not hold: the engine's own handle
-/// operations and the further engine entry points the project calls (imports from the engine,
-/// AS_HDMV), and the compiled STL and destructor helpers.
+/// The engine's own handle operations and the further engine entry points the project calls
+/// (imports from the engine, AS_HDMV), the write callbacks, and the compiled STL and destructor
+/// helpers.
 /// </summary>
 internal partial class Module1
 {
