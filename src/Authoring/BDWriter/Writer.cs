@@ -342,9 +342,9 @@ namespace Authoring.BDWriter {
         /// Reads the delegate into a local so a handler removed between the null check and the call
         /// cannot cause a null invocation.
         /// </summary>
-        protected void raise_Progress (double value0) {
+        protected void raise_Progress (double progress) {
             var temp = progressHandler;
-            if ((null != temp)) temp(value0);
+            if (null != temp) temp(progress);
         }
 
         event Action<string> messageHandler;
@@ -352,9 +352,9 @@ namespace Authoring.BDWriter {
             add { messageHandler += value; }
             remove { messageHandler -= value; }
         }
-        protected void raise_Message (string value0) {
+        protected void raise_Message (string message) {
             var temp = messageHandler;
-            if ((null != temp)) temp(value0);
+            if (null != temp) temp(message);
         }
         void onProgress (double progress) {
             raise_Progress(progress);
