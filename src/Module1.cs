@@ -248,11 +248,11 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static bool IsBdTargetCompatible(AS_Device.Media.Type type, Authoring.BDWriter.Target target)
 	{
-		switch ((int)target)
+		switch (target)
 		{
-			case 0:
+			case Authoring.BDWriter.Target.ENT_TARGET_BD:
 				return (int)type >= 0 && (int)type <= 2;
-			case 1:
+			case Authoring.BDWriter.Target.ENT_TARGET_DVD:
 				switch ((int)type)
 				{
 					case 0:
