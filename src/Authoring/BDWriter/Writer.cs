@@ -240,13 +240,14 @@ namespace Authoring.BDWriter {
 
         unsafe void addMenu (string background, IEnumerable<Button> buttons) {
             var menu = (d.Menu*)Module1.@new((uint)sizeof(d.Menu));
-            Module1.InitMovie(&menu->movie);
-            Module1.InitTitle(Module1.GetMenuTitle(menu));
-            Module1.InitPage(&menu->page);
-            menus.Add((IntPtr)menu);
-            createMovie(&menu->movie, Module1.GetMenuTitle(menu), new[] { background });
+            AS_HDMV_Title* title = Module1.GetMenuTitle(menu);
             AS_HDMV_Page* page = &menu->page;
-            Module1.ThrowIfAuthorError(Module1.AS_HDMV_CreatePage(Module1.GetMenuTitle(menu), page));
+            Module1.InitMovie(&menu->movie);
+            Module1.InitTitle(title);
+            Module1.InitPage(page);
+            menus.Add((IntPtr)menu);
+            createMovie(&menu->movie, title, new[] { background });
+            Module1.ThrowIfAuthorError(Module1.AS_HDMV_CreatePage(title, page));
             foreach (var button in buttons) {
                 AS_Point position;
                 AS_Point* at = Module1.InitPoint(&position, button.Position.X, button.Position.Y);
