@@ -172,10 +172,15 @@ extern "C" int AS_HDMV_SetMessageLanguage(int value) {
     return OK;
 }
 
-extern "C" int AS_HDMV_Init(AS_String* folder) {
+// Makes the folder a project or the engine works in.
+static int createFolder(AS_String* folder) {
     std::error_code error;
     fs::create_directories(utf8(folder->chars), error);
-    if (error) return fail(INVALID_ARGUMENT, utf8(folder->chars));
+    return error ? fail(INVALID_ARGUMENT, utf8(folder->chars)) : OK;
+}
+
+extern "C" int AS_HDMV_Init(AS_String* folder) {
+    if (int error = createFolder(folder)) return error;
     running = true;
     return OK;
 }
@@ -235,9 +240,7 @@ struct ProjectImpl : Impl {
 
 static int createProject(AS_String* folder, Handle* project, bool avchd) {
     REQUIRE_RUNNING;
-    std::error_code error;
-    fs::create_directories(utf8(folder->chars), error);
-    if (error) return fail(INVALID_ARGUMENT, utf8(folder->chars));
+    if (int error = createFolder(folder)) return error;
     auto* impl = new ProjectImpl();
     impl->folder = utf8(folder->chars);
     impl->avchd = avchd;
